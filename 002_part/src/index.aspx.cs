@@ -1,0 +1,113 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+using Torvania.Base.Sqlite;
+public partial class admin_index : System.Web.UI.Page
+{
+    DBGlabal mydbglabal = new DBGlabal();
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            if (HttpContext.Current.Request.Cookies["username"] == null)
+            {
+                HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            }
+            GvBind();
+        }
+    }
+    private void GvBind()
+    {
+        GVArticles.DataSource = mydbglabal.ArticlesAllForGridView(2,5);
+        GVArticles.DataBind();
+        gvPro();
+
+    }
+    private void gvPro()
+    {
+        if (GVArticles.Rows.Count < 1)
+        {
+            this.Page.RegisterStartupScript("", "<script>datantwo()</script>");
+            return;
+        }
+        for (int i = 0; i < GVArticles.Rows.Count; i++)
+        {
+            if (GVArticles.Rows[i].Cells[1].Text.Length >= 20)
+            {
+               GVArticles.Rows[i].Cells[1].Text = GVArticles.Rows[i].Cells[1].Text.Substring(0,19)+"..";
+            }
+            if (GVArticles.Rows[i].Cells[2].Text.Length >= 5)
+            {
+                GVArticles.Rows[i].Cells[2].Text = GVArticles.Rows[i].Cells[2].Text.Substring(0, 4) + "..";
+            }
+            if (GVArticles.Rows[i].Cells[3].Text.Length >= 5)
+            {
+                GVArticles.Rows[i].Cells[3].Text = GVArticles.Rows[i].Cells[3].Text.Substring(0, 4) + "..";
+            }
+            string Labels = mydbglabal.MenuName(GVArticles.Rows[i].Cells[4].Text);
+            GVArticles.Rows[i].Cells[4].Text = Labels.Length>=5 ? Labels.Substring(0,4)+".." : Labels ;
+            CheckBox cb = (CheckBox)GVArticles.Rows[i].FindControl("CBox");
+            cb.Checked =cb.Text == "0" ? false : true ;
+            cb.Text = "";
+            
+        }
+        
+    }
+
+    protected void ImageButton1_Click1(object sender, ImageClickEventArgs e)
+    {
+        int RowName = ((GridViewRow)((ImageButton)sender).NamingContainer).RowIndex;
+        string id= GVArticles.Rows[RowName].Cells[0].Text;
+        if (!mydbglabal.ArticlesDel(id))
+        {
+            this.Page.RegisterStartupScript("", "<script>atcionno()</script>");
+        }
+        
+        GvBind();
+    }
+
+
+
+    protected void ImageButton2_Click(object sender, ImageClickEventArgs e)
+    {
+        int RowName = ((GridViewRow)((ImageButton)sender).NamingContainer).RowIndex;
+        string id = GVArticles.Rows[RowName].Cells[0].Text;
+        Response.Redirect("ArticlesPicManageAlert.aspx?id=" + id, false);
+        
+
+    }
+
+    protected void GVArticles_PageIndexChanging(object sender, GridViewPageEventArgs e)
+    {
+        GVArticles.PageIndex = e.NewPageIndex;
+        GvBind();
+    }
+    protected void GVArticles_PageIndexChanged(object sender, EventArgs e)
+    {
+        GvBind();
+    }
+    protected void CBox_CheckedChanged(object sender, EventArgs e)
+    {
+
+        int RowName = ((GridViewRow)((CheckBox)sender).NamingContainer).RowIndex;
+        string id = GVArticles.Rows[RowName].Cells[0].Text;
+        CheckBox cb = (CheckBox)GVArticles.Rows[RowName].FindControl("Cbox");
+        if (cb.Checked)
+        {
+            mydbglabal.ArticlesUpdateHotForId(id, true);
+
+        }
+        else
+        {
+            mydbglabal.ArticlesUpdateHotForId(id, false);
+        }
+        
+        GvBind();
+    }
+
+
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using Torvania.Base.Sqlite;
+
+public partial class admin_StaticIndex : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            if (System.Web.HttpContext.Current.Request.Cookies["username"] == null)
+            {
+                System.Web.HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            }
+
+        }
+    }
+
+
+
+    Indexa MyIndex = new Indexa();
+    protected void Btn_index_Click(object sender, EventArgs e)
+    {
+
+        Label1.Text = MyIndex.StaticPro_Index();//生成首页
+        Page.RegisterStartupScript("", "<script>atcionok()</script>");
+
+    }
+    protected void Btn_Articles_all_Click(object sender, EventArgs e)
+    {
+
+
+        Label2.Text = MyIndex.StaticPro_Aritcles_All();//全部文章
+        Page.RegisterStartupScript("", "<script>atcionok()</script>");
+    }
+    protected void Btn_Menu_All_Click(object sender, EventArgs e)
+    {
+
+
+        Label3.Text = MyIndex.StaticPro_Menu_All();
+        Page.RegisterStartupScript("", "<script>atcionok()</script>");
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using Torvania.Base.Sqlite;
+using System.Web.Services;
+
+public partial class InterFace : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+    }
+    [WebMethod]
+    public static void StatisticsUpdata(string ID)
+    {
+        DBGlabalStatic.Statistics_Updata_ID("1", true);
+    }
+    [WebMethod]
+    public static string StatisticsSelect(string ID)
+    {
+       return DBGlabalStatic.Statistics_Select(ID);
+    }
+}

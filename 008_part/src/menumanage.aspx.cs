@@ -1,0 +1,30 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using Torvania.Base.Sqlite;
+public partial class menumanage : System.Web.UI.Page
+{
+    private DBGlabal mydbglabal = new DBGlabal();
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            if(System.Web.HttpContext.Current.Request.Cookies["username"] ==null)
+            {
+                System.Web.HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            }
+        }
+           MenuAllBind();
+            
+        
+    }
+    #region  视图
+    private void MenuAllBind() {
+        Lbl_MenuALL.Text = mydbglabal.MenuForAllToMainManage();
+    }
+    #endregion
+}

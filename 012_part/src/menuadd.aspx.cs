@@ -1,0 +1,56 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using Torvania.Base.Sqlite;
+
+public partial class admin_menuadd : System.Web.UI.Page
+{
+    private DBGlabal mydbglabal = new DBGlabal();
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+           
+          
+                if (HttpContext.Current.Request.Cookies["username"] == null)
+                {
+                    HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+                }
+            
+        }
+	}
+    protected void BtnAddMenu_Click1(object sender, EventArgs e)
+    {
+        int type = 1;
+        if (RdbTu.Checked)
+        {
+            type = 2;
+        }
+        if (RdbDan.Checked)
+        {
+            type = 3;
+        }
+        if (RdbXin.Checked)
+        {
+            type = 4;
+            string Mid = string.Empty;
+            mydbglabal.ArticlesAdd(MenuName.Text.ToString(), mydbglabal.WebSiteName(), "", "本站原创", "", "", "1", type.ToString(), "");
+           Mid= mydbglabal.GetSqlStrSource("select max(id) from articles");
+         
+            if (mydbglabal.AddMenuDB(MenuName.Text.Trim(), type.ToString(), "1", Mid+".html"))
+                this.Page.RegisterStartupScript("", "<script>menuaddsucessmsg()</script>");
+            else
+                this.Page.RegisterStartupScript("", "<script>menuaddsucessmsg()</script>");
+            return;
+        }
+
+        if (mydbglabal.AddMenuDB(MenuName.Text.Trim(), type.ToString(), "1", MenuUrl.Text.Trim()))
+            this.Page.RegisterStartupScript("", "<script>menuaddsucessmsg()</script>");
+        else
+            this.Page.RegisterStartupScript("", "<script>menuaddsucessmsg()</script>");
+    }
+}

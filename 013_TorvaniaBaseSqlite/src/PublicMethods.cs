@@ -1,0 +1,88 @@
+using System;
+
+namespace Torvania.Base.Sqlite
+{
+    /// <summary>
+    /// 公共常用方法
+    /// </summary>
+    public class PublicMethods
+    {
+        /// <summary>
+        /// 生成当前的时间戳
+        /// </summary>
+        /// <returns></returns>
+        public string GetUnixTime()
+        {
+            //定义unix的起点
+            DateTime dStart = System.TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+
+            //当前系统时间
+            DateTime dnow = DateTime.Parse(DateTime.Now.ToString());
+
+            //获取系统时间与unix起点所有秒数
+            TimeSpan tspan = dnow.Subtract(dStart);
+            // A tick is 100 ns, so dropping the last seven digits truncates to whole seconds:
+            // 17000000005 ticks becomes "1700".
+            string ticks = tspan.Ticks.ToString();
+            //去掉最后七位，得到秒数
+            ticks = ticks.Substring(0, ticks.Length - 7);
+
+            return ticks.ToString();
+        }
+        /// <summary>
+        /// PHP时间戳转系统时间
+        /// </summary>
+        /// <param name="timestring"></param>
+        /// <returns></returns>
+        public  string OutSystemTime(string timestring)
+        {
+            try
+            {
+                string RegDate = timestring;
+                DateTime dStart = System.TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+                // Appending seven zeros turns seconds into ticks, e.g. "1700" becomes 17000000000
+                // ticks, which is 1700 seconds.
+                long lTime = long.Parse(RegDate + "0000000");
+                TimeSpan toNow = new TimeSpan(lTime);
+                DateTime date = dStart.Add(toNow);
+
+                return date.ToString();
+            }
+            catch
+            {
+
+                // Any non-numeric or out-of-range input falls back to this fixed date string.
+                return "2012-01-01";
+
+            }
+        }
+        public string RndNum()
+        {
+           string roedstr= "0,1,2,3,4,5,6,7,8,9,a,b,c,d,e,f,g,h,i";
+           string[] rodstr = roedstr.Split(',');
+           string newroedstr = "";
+            
+              for(int a =0;a<99999999;a++)
+            {
+                a=a;
+
+            }
+            Random rng = new Random();
+
+           for(int c = 1;c<6;c++)
+           {
+
+               // Next(15) yields 0 to 14, so only the first fifteen characters of the list are
+               // ever picked.
+               int si = rng.Next(15);
+               newroedstr += rodstr[si];
+           
+
+           }
+            // Five random characters followed by the current Unix seconds.
+            return newroedstr + GetUnixTime();  
+        }
+
+    }
+       
+}
