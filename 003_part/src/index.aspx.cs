@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Drawing.Imaging;
 using Torvania.Base.Sqlite;
 
-public partial class admin_index : System.Web.UI.Page
+public partial class admin_ArticlesPicAdd : System.Web.UI.Page
 {
     protected TextBox Txt_Title;
     protected TextBox Txt_Author;

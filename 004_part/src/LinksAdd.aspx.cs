@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Torvania.Base.Sqlite;
 
-public partial class admin_LinksAdd : System.Web.UI.Page
+public partial class admin_LinksUpdata : System.Web.UI.Page
 {
     private static string type = string.Empty;//静态字段，类型
     DBGlabal mydb = new DBGlabal();

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Torvania.Base.Sqlite;
-public partial class admin_index : System.Web.UI.Page
+public partial class admin_WebInfo : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -5,7 +5,7 @@ using System.Web;
 using Torvania.Base.Sqlite;
 
 
-public partial class admin_index : System.Web.UI.Page
+public partial class admin_ArticlesPicUpdataProduct : System.Web.UI.Page
 {
 
     private DBGlabal mydbglabal = new DBGlabal();//后台管理静态类

@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Torvania.Base.Sqlite;
-public class admin_index : System.Web.UI.Page
+public class admin_IndexPic : System.Web.UI.Page
 {
     protected FileUpload FileUpload7;
     protected TextBox TextBox7;

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Torvania.Base.Sqlite;
 
-public partial class admin_index : System.Web.UI.Page
+public partial class admin_ArticlesUpdata : System.Web.UI.Page
 {
     DBGlabal mydbglabal = new DBGlabal();
     private static string menuid = string.Empty;

@@ -12,7 +12,7 @@ using Torvania.Base.Sqlite;
 using System.Security.Cryptography;
 using System.Drawing.Imaging;
 
-public partial class admin_index : System.Web.UI.Page
+public partial class admin_ArticlesPicUpdata : System.Web.UI.Page
 {
     private DBGlabal mydbglabal = new DBGlabal();
     private static string menuid=string.Empty ;

@@ -1,0 +1,4 @@
+public partial class admin_ArticlesManage
+{
+    protected global::System.Web.UI.WebControls.GridView GVArticles;
+}

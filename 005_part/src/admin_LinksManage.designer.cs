@@ -1,0 +1,4 @@
+public partial class admin_LinksManage
+{
+    protected global::System.Web.UI.WebControls.GridView GVLinks;
+}

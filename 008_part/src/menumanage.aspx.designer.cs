@@ -1,0 +1,4 @@
+public partial class menumanage
+{
+    protected global::System.Web.UI.WebControls.Label Lbl_MenuALL;
+}
