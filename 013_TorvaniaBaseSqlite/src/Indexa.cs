@@ -41,7 +41,7 @@ namespace Torvania.Base.Sqlite
             try
             {
                 //先删除所有文章
-                  if (DelDirectory("art/"))
+                  if (DelDirectory("art/") || !Directory.Exists(HttpContext.Current.Server.MapPath("../html/art/")))
                    {
                        // The loop reads aa[m + 1] and then steps m once more, so each pass
                        // consumes one id/name pair; an odd count makes the last pass index past
@@ -63,8 +63,6 @@ namespace Torvania.Base.Sqlite
                }
                        return "生成成功";
                    }
-                  // DelDirectory also returns false when the art folder does not exist yet, so a
-                  // first run ends here without writing any article.
                   return "生成出现错误，似乎是权限不足，导致的，请调整。";
                 
             }
@@ -98,8 +96,7 @@ namespace Torvania.Base.Sqlite
                     {
                         Global.Id = aa[m].ToString();
                         Global.Type = "1";
-                        // Pages is not reset in this branch, so it keeps the value left by the
-                        // previous menu.
+                        Global.Pages = 1;
                         Global.Allpages = 1;
                         Index_Static_Pro("../" + mydb.WebTemplatePath() + "articleslist.html", "../html/" + aa[m].ToString() + "/", "index");
                     }
@@ -144,6 +141,7 @@ namespace Torvania.Base.Sqlite
                         {
                             Global.Id = aa[m].ToString();
                             Global.Type = "2";
+                            Global.Pages = 1;
                             Global.Allpages = 1;
                             Index_Static_Pro("../" + mydb.WebTemplatePath() + "picarticleslist.html", "../html/" + aa[m].ToString() + "/", "index");
                         }
