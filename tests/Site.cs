@@ -1,6 +1,7 @@
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Text.RegularExpressions;
 
 namespace Backend.Tests;
@@ -89,12 +90,25 @@ public class Browser
     public Task<string> Post(string button, Dictionary<string, string> fields = null, Dictionary<string, (string, byte[])> files = null)
     {
         var form = Fields();
-        if (button.Contains('$')) { form["__EVENTTARGET"] = button; form["__EVENTARGUMENT"] = fields?["__EVENTARGUMENT"]; }
-        else if (Regex.IsMatch(Html, $"type=\"image\"[^>]*name=\"{Regex.Escape(button)}\"")) { form[button + ".x"] = "1"; form[button + ".y"] = "1"; }
+        if (Regex.IsMatch(Html, $"type=\"image\" name=\"{Regex.Escape(button)}\"")) { form[button + ".x"] = "1"; form[button + ".y"] = "1"; }
         else form[button] = "x";
+        return Submit(form, fields, files);
+    }
+
+    /// <summary>Posts the form back as __doPostBack(target, argument) does.</summary>
+    public Task<string> PostBack(string target, string argument = "", Dictionary<string, string> fields = null)
+    {
+        var form = Fields();
+        form["__EVENTTARGET"] = target;
+        form["__EVENTARGUMENT"] = argument;
+        return Submit(form, fields, null);
+    }
+
+    Task<string> Submit(Dictionary<string, string> form, Dictionary<string, string> fields, Dictionary<string, (string, byte[])> files)
+    {
         foreach (var (name, value) in fields ?? new()) if (value == null) form.Remove(name); else form[name] = value;
         HttpContent content;
-        if (files == null) content = new FormUrlEncodedContent(form);
+        if (files == null && !Html.Contains("multipart/form-data")) content = new FormUrlEncodedContent(form);
         else
         {
             var multipart = new MultipartFormDataContent();
@@ -102,8 +116,10 @@ public class Browser
             foreach (Match file in Regex.Matches(Html, "type=\"file\" name=\"([^\"]+)\""))
             {
                 var name = file.Groups[1].Value;
-                var (fileName, bytes) = files.TryGetValue(name, out var f) ? f : ("", Array.Empty<byte>());
-                multipart.Add(new ByteArrayContent(bytes), name, fileName);
+                var (fileName, bytes) = files != null && files.TryGetValue(name, out var f) ? f : ("", Array.Empty<byte>());
+                var part = new ByteArrayContent(bytes);
+                part.Headers.ContentDisposition = new("form-data") { Name = $"\"{name}\"", FileName = $"\"{fileName}\"" };
+                multipart.Add(part);
             }
             content = multipart;
         }
@@ -149,4 +165,22 @@ public class Browser
 
     /// <summary>The value of the input with this name.</summary>
     public string Value(string name) => Fields().GetValueOrDefault(name);
+
+    /// <summary>A generated page of the public site, read as GB2312 as it is written.</summary>
+    public async Task<string> Public(string path)
+    {
+        Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        var response = await client.GetAsync(path);
+        return response.IsSuccessStatusCode ? Encoding.GetEncoding("gb2312").GetString(await response.Content.ReadAsByteArrayAsync()) : null;
+    }
+
+    /// <summary>The grid row that shows this text, or null.</summary>
+    public string Row(string text) =>
+        Regex.Matches(Html, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline).Select(m => m.Value).FirstOrDefault(r => r.Contains(text));
+
+    public static string[] Cells(string row) =>
+        Regex.Matches(row, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline).Select(m => WebUtility.HtmlDecode(m.Groups[1].Value)).ToArray();
+
+    /// <summary>The posted name of the control with this id in a grid row.</summary>
+    public static string Name(string row, string id) => Regex.Match(row, $"name=\"([^\"]+\\${id})\"").Groups[1].Value;
 }
