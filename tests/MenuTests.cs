@@ -73,7 +73,7 @@ public class MenuTests(SiteFixture site)
     }
 
     [Fact]
-    public async Task DeleteRemovesTheMenuAndANewsMenusArticle()
+    public async Task DeleteRemovesTheMenuAndItsArticles()
     {
         var browser = await Browser.LogIn(site);
         var id = await AddMenu(browser, "删除新闻", "RdbXin");
@@ -83,5 +83,15 @@ public class MenuTests(SiteFixture site)
         Assert.Equal("", MenuId(browser, "删除新闻"));
         await browser.Get("admin/Right.aspx");
         Assert.Equal(news - 1, int.Parse(browser.Text("Label6")));
+
+        // an article menu whose list page was never generated
+        id = await AddMenu(browser, "删除文章栏");
+        await ArticleTests.AddArticle(browser, id, "随栏删除");
+        await browser.Get("admin/ArticlesManage.aspx");
+        Assert.NotNull(browser.Row("随栏删除"));
+        await browser.Get($"admin/menuManagePro.aspx?methods=menudel&menuid={id}");
+        Assert.Equal("", MenuId(browser, "删除文章栏"));
+        await browser.Get("admin/ArticlesManage.aspx");
+        Assert.Null(browser.Row("随栏删除"));
     }
 }
