@@ -1427,7 +1427,7 @@ namespace Torvania.Base.Sqlite
         /// <returns>ture成功false失败</returns>
         public bool MenuDel(string MenuId)
         {
-            if (ExecuteSql(string.Format("delete from menu where id={0}", SqlId(MenuId))) > 0 && (DelDirectory(MenuId + "/") || !System.IO.Directory.Exists(HttpContext.Current.Server.MapPath("../html/" + MenuId + "/"))))
+            if (ExecuteSql(string.Format("delete from menu where id={0}", SqlId(MenuId))) > 0 && DelDirectory(MenuId + "/"))
             {
                 DataTable table=SqlDataTable(string.Format(" select id from articles where menuid={0}",SqlId(MenuId)));
                 for (int i = 0; i < table.Rows.Count; i++)
@@ -1672,7 +1672,7 @@ namespace Torvania.Base.Sqlite
                 return true;
             }
             else
-                return false;
+                return true;
         }
 
         #endregion

@@ -41,7 +41,7 @@ namespace Torvania.Base.Sqlite
             try
             {
                 //先删除所有文章
-                  if (DelDirectory("art/") || !Directory.Exists(HttpContext.Current.Server.MapPath("../html/art/")))
+                  if (DelDirectory("art/"))
                    {
                        // The loop reads aa[m + 1] and then steps m once more, so each pass
                        // consumes one id/name pair; an odd count makes the last pass index past
@@ -342,8 +342,8 @@ namespace Torvania.Base.Sqlite
 
                 return true;
             }
-            // Returns false both when the folder is missing and when deletion fails.
-            return false;
+            // A missing folder counts as removed; false only when deletion fails.
+            return true;
 
         }   
 
