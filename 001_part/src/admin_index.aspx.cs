@@ -12,7 +12,7 @@ public partial class admin_ArticlesManage : System.Web.UI.Page
     DBGlabal mydbglabal = new DBGlabal();
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (Context.Request.Cookies["username"] == null)
+        if (!DBGlabal.AdminIsLogin())
         {
             Context.Response.Write("<script>parent.location.href='login.aspx';</script>");
             Context.Response.End();

@@ -12,13 +12,10 @@ public partial class admin_Admin : System.Web.UI.Page
     DBGlabal mydb = new DBGlabal();
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!IsPostBack)
+        if (!DBGlabal.AdminIsLogin())
         {
-            if (HttpContext.Current.Request.Cookies["username"] == null)
-            {
-                HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
-            }
-           
+            HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            HttpContext.Current.Response.End();
         }
 
 

@@ -34,12 +34,13 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
     PublicMethods mypm = new PublicMethods();
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!DBGlabal.AdminIsLogin())
+        {
+            System.Web.HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");  //对没登录的人员
+            System.Web.HttpContext.Current.Response.End();
+        }
         if (!IsPostBack)
         {
-            if (System.Web.HttpContext.Current.Request.Cookies["username"] == null)
-            {
-                System.Web.HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");  //对没登录的人员
-            } 
             DDlTopBind();
         }
     }

@@ -12,7 +12,11 @@ public partial class admin_Right : System.Web.UI.Page
     
     protected void Page_Load(object sender, EventArgs e)
     {
-        
+        if (!DBGlabal.AdminIsLogin())
+        {
+            System.Web.HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            System.Web.HttpContext.Current.Response.End();
+        }
         if (!IsPostBack)
         {
             DDL();

@@ -20,12 +20,13 @@ public partial class admin_index : System.Web.UI.Page
     {
 
 
+        if (!DBGlabal.AdminIsLogin())
+        {
+            System.Web.HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            System.Web.HttpContext.Current.Response.End();
+        }
         if (!Page.IsPostBack)
         {
-            if (System.Web.HttpContext.Current.Request.Cookies["username"] == null)
-            {
-                System.Web.HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
-            }
             DDlTopBind();
             pageload();
         }

@@ -12,6 +12,11 @@ public partial class admin_menuManagePro : System.Web.UI.Page
     private DBGlabal mydbglabal = new DBGlabal();
     protected void Page_Load(object sender, EventArgs e)
     {
+            if (!DBGlabal.AdminIsLogin())
+            {
+                Response.Write("<script>parent.location.href='login.aspx';</script>");
+                Response.End();
+            }
             MethodsPro();
             Response.Redirect("menumanage.aspx", false);
     }

@@ -8,14 +8,10 @@ public partial class admin_Default : System.Web.UI.Page
     DBGlabal mydbglabal = new DBGlabal();
     protected void Page_Load(object sender, EventArgs e)
     {//判断是否已登陆
-        if (!IsPostBack)
+        if (!DBGlabal.AdminIsLogin())
         {
-            if (System.Web.HttpContext.Current.Request.Cookies["username"] == null)
-            {
-                System.Web.HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
-            }
-
-            
+            System.Web.HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            System.Web.HttpContext.Current.Response.End();
         }
 
 

@@ -15,12 +15,13 @@ public partial class admin_ArticlesPicUpdataProduct : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {//判断是否已登陆
+        if (!DBGlabal.AdminIsLogin())
+        {
+            System.Web.HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            System.Web.HttpContext.Current.Response.End();
+        }
         if (!IsPostBack)
         {
-            if (System.Web.HttpContext.Current.Request.Cookies["username"] == null)
-            {
-                System.Web.HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
-            }
             pageload();
         }
 

@@ -8,12 +8,10 @@ public partial class admin_menuadd : System.Web.UI.Page
     DBGlabal mydbglabal = new DBGlabal();//后台管理静态类
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!IsPostBack)//判断是否已登陆
+        if (!DBGlabal.AdminIsLogin())//判断是否已登陆
         {
-            if (System.Web.HttpContext.Current.Request.Cookies["username"] == null)
-            {
-                System.Web.HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
-            }
+            System.Web.HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            System.Web.HttpContext.Current.Response.End();
         }
          
     

@@ -33,6 +33,11 @@ public class admin_IndexPic : System.Web.UI.Page
     private DBGlabal mydb = new DBGlabal();
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!DBGlabal.AdminIsLogin())
+        {
+            System.Web.HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            System.Web.HttpContext.Current.Response.End();
+        }
     }
     void uploadpic(string ButtonID)
     {

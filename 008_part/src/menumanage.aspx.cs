@@ -11,12 +11,10 @@ public partial class menumanage : System.Web.UI.Page
     private DBGlabal mydbglabal = new DBGlabal();
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!IsPostBack)
+        if (!DBGlabal.AdminIsLogin())
         {
-            if(System.Web.HttpContext.Current.Request.Cookies["username"] ==null)
-            {
-                System.Web.HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
-            }
+            System.Web.HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            System.Web.HttpContext.Current.Response.End();
         }
            MenuAllBind();
             

@@ -12,12 +12,13 @@ public partial class admin_index : System.Web.UI.Page
     private DBGlabal mydbglabal = new DBGlabal();
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!DBGlabal.AdminIsLogin())
+        {
+            HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            HttpContext.Current.Response.End();
+        }
         if (!IsPostBack)
         {
-            if (HttpContext.Current.Request.Cookies["username"] == null)
-            {
-                HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
-            }
             DDlTopBind();
         }
     }

@@ -12,12 +12,13 @@ public partial class admin_ArticlesAdd : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
 
+        if (!DBGlabal.AdminIsLogin())
+        {
+            HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            HttpContext.Current.Response.End();
+        }
         if (IsPostBack == false)
         {
-            if (HttpContext.Current.Request.Cookies["username"] == null)
-            {
-                HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
-            }
             DDlTopBind();
         }
 

@@ -12,12 +12,10 @@ public partial class admin_StaticIndex : System.Web.UI.Page
     Indexa MyIndex = new Indexa();
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!IsPostBack)
+        if (!DBGlabal.AdminIsLogin())
         {
-            if (HttpContext.Current.Request.Cookies["username"] == null)
-            {
-                HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
-            }
+            HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            HttpContext.Current.Response.End();
         }
     }
     protected void Btn_index_Click(object sender, EventArgs e)

@@ -17,12 +17,13 @@ public partial class admin_ArticlesUpdata : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!DBGlabal.AdminIsLogin())
+        {
+            HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            HttpContext.Current.Response.End();
+        }
         if (!IsPostBack)
         {
-            if (HttpContext.Current.Request.Cookies["username"] == null)
-            {
-                HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
-            }
             DDlTopBind();
             pageload();
         }

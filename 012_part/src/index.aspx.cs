@@ -20,13 +20,13 @@ public partial class admin_ArticlesPicUpdata : System.Web.UI.Page
     private static string id = string.Empty;
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (!DBGlabal.AdminIsLogin())
+        {
+            HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            HttpContext.Current.Response.End();
+        }
         if (!IsPostBack)
         {
-          
-                if (HttpContext.Current.Request.Cookies["username"] == null)
-                {
-                    HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
-                }
             DDlTopBind();
             pageload();
         }

@@ -12,15 +12,10 @@ public partial class admin_menuadd : System.Web.UI.Page
     private DBGlabal mydbglabal = new DBGlabal();
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!IsPostBack)
+        if (!DBGlabal.AdminIsLogin())
         {
-           
-          
-                if (HttpContext.Current.Request.Cookies["username"] == null)
-                {
-                    HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
-                }
-            
+            HttpContext.Current.Response.Write("<script>parent.location.href='login.aspx';</script>");
+            HttpContext.Current.Response.End();
         }
 	}
     protected void BtnAddMenu_Click1(object sender, EventArgs e)

@@ -998,7 +998,7 @@ namespace Torvania.Base.Sqlite
         /// <param name="UserPass">密码</param>
         public bool AdminUserLogin(string UserName, string UserPass)
         {
-            string login_check = GetSqlStrSource(string.Format("  select name from  admin where  userpass='{1}' and  id =1", UserName, Md5(UserPass)));
+            string login_check = GetSqlStrSource(string.Format("  select name from  admin where  name='{0}' and  userpass='{1}' and  id =1", SqlText(UserName), Md5(UserPass)));
             if (login_check != "kong")
             {
                 SetCookie(login_check);
@@ -1641,11 +1641,33 @@ namespace Torvania.Base.Sqlite
             HttpCookie user_login = new HttpCookie("username");
             #endregion
             user_login.Path = "/";
-            //内容
-            user_login.Value = HttpUtility.UrlEncode(Soucess, Encoding.UTF8);
+            //内容：加密的登陆票据，服务器可以验证
+            user_login.Value = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(Soucess, false, 30));
             //时间
             user_login.Expires = DateTime.Now.AddMinutes(30);
             HttpContext.Current.Response.Cookies.Add(user_login);
+        }
+
+        /// <summary>
+        /// 检查登陆COOIKE中的票据是否有效
+        /// </summary>
+        /// <returns>true已登陆false未登陆</returns>
+        public static bool AdminIsLogin()
+        {
+            HttpCookie user_login = HttpContext.Current.Request.Cookies["username"];
+            if (user_login == null)
+            {
+                return false;
+            }
+            try
+            {
+                FormsAuthenticationTicket ticket = FormsAuthentication.Decrypt(user_login.Value);
+                return ticket != null && !ticket.Expired;
+            }
+            catch
+            {
+                return false;
+            }
         }
 
         /// <summary>
