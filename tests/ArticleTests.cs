@@ -55,13 +55,17 @@ public class ArticleTests(SiteFixture site)
         var first = await MenuTests.AddMenu(browser, "原栏目");
         var second = await MenuTests.AddMenu(browser, "新栏目");
         await AddArticle(browser, first, "待编辑");
+        await AddArticle(browser, first, "旁观文章");
         await browser.Get("admin/ArticlesManage.aspx");
+        var watched = Browser.Cells(browser.Row("旁观文章"))[0];
         await browser.Post(Browser.Name(browser.Row("待编辑"), "ImageButton2"));
         Assert.Contains("/admin/ArticlesUpdata.aspx?id=", browser.Url);
         Assert.Equal("待编辑", browser.Value("Txt_Title"));
         Assert.Equal("<p>正文</p>", browser.Value("content1"));
         Assert.Equal("原栏目", browser.Text("lblMenuName"));
         Assert.Equal("0", browser.Value("DDLTop"));
+        // another administrator opens another article before this one is saved
+        await (await Browser.LogIn(site)).Get("admin/ArticlesUpdata.aspx?id=" + watched);
 
         await browser.Post("Btn_SaveArticles", new() { ["Txt_Title"] = "已编辑" });
         Assert.Contains("<script>atcionok()</script>", browser.Html);
@@ -70,6 +74,7 @@ public class ArticleTests(SiteFixture site)
         Assert.Equal("新栏目", browser.Text("lblMenuName"));
         await browser.Get("admin/ArticlesManage.aspx");
         Assert.Equal("新栏目", Browser.Cells(browser.Row("已编辑"))[4]);
+        Assert.Equal("原栏目", Browser.Cells(browser.Row("旁观文章"))[4]);
     }
 
     [Fact]

@@ -26,12 +26,18 @@ public class PictureTests(SiteFixture site)
             new() { ["FileUpload2"] = ("one.gif", Picture), ["FileUpload3"] = ("two.png", Picture) });
         Assert.Contains("<script>articlespicAddSucess()</script>", browser.Html);
         Assert.Equal(3, Directory.GetFiles(images).Except(before).Count());
+        await browser.Post("Btn_SaveArticles", new() { ["DDLTop"] = menu, ["Txt_Title"] = "旁观图片" });
+        await browser.Post("Btn_SaveProduct", new() { ["DDLTop"] = menu, ["Txt_Title"] = "旁观产品" });
 
+        // another administrator opens another article of the same kind before each is saved
+        var other = await Browser.LogIn(site);
         await browser.Get("admin/ArticlesPicManage.aspx");
         Assert.Equal("图片栏", Browser.Cells(browser.Row("产品文章"))[4]);
+        var watched = new[] { "旁观图片", "旁观产品" }.Select(t => Browser.Cells(browser.Row(t))[0]).ToArray();
         await browser.Post(Browser.Name(browser.Row("图片文章"), "ImageButton2"));
         Assert.Contains("编辑图片文章", browser.Html);
         Assert.Equal("图片文章", browser.Value("Txt_Title"));
+        await other.Get("admin/ArticlesPicManageAlert.aspx?id=" + watched[0]);
         await browser.Post("Btn_SaveArticles", new() { ["Txt_Title"] = "图片文章改" });
         Assert.Contains("<script>atcionok()</script>", browser.Html);
 
@@ -39,12 +45,14 @@ public class PictureTests(SiteFixture site)
         await browser.Post(Browser.Name(browser.Row("产品文章"), "ImageButton2"));
         Assert.Contains("编辑产品文章", browser.Html);
         Assert.Equal("图片栏", browser.Text("lblMenuName"));
+        await other.Get("admin/ArticlesPicManageAlert.aspx?id=" + watched[1]);
         await browser.Post("Btn_SaveArticles", new() { ["Txt_Title"] = "产品文章改" });
         Assert.Contains("<script>atcionok()</script>", browser.Html);
 
         await browser.Get("admin/ArticlesPicManage.aspx");
         Assert.NotNull(browser.Row("图片文章改"));
         Assert.Equal("图片栏", Browser.Cells(browser.Row("产品文章改"))[4]);
+        Assert.All(new[] { "旁观图片", "旁观产品" }, t => Assert.NotNull(browser.Row(t)));
     }
 
     [Fact]

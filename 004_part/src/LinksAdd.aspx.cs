@@ -10,7 +10,7 @@ using Torvania.Base.Sqlite;
 
 public partial class admin_LinksUpdata : System.Web.UI.Page
 {
-    private static string type = string.Empty;//静态字段，类型
+    private string type { get { return Convert.ToString(ViewState["type"]); } set { ViewState["type"] = value; } }//类型，随页面的ViewState回发
     DBGlabal mydb = new DBGlabal();
 
     protected void Page_Load(object sender, EventArgs e)

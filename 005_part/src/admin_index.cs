@@ -12,9 +12,9 @@ using Torvania.Base.Sqlite;
 public partial class admin_index : System.Web.UI.Page
 {
     private DBGlabal mydbglabal = new DBGlabal();
-    private static string menuid = string.Empty;//上一次栏目值
-    private static string handpic = "";//文章图片地址
-    private static string id = string.Empty;//文章id
+    private string menuid { get { return Convert.ToString(ViewState["menuid"]); } set { ViewState["menuid"] = value; } }//上一次栏目值
+    private string handpic { get { return Convert.ToString(ViewState["handpic"]); } set { ViewState["handpic"] = value; } }//文章图片地址
+    private string id { get { return Convert.ToString(ViewState["id"]); } set { ViewState["id"] = value; } }//文章id
 
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -9,9 +9,9 @@ public partial class admin_ArticlesPicUpdataProduct : System.Web.UI.Page
 {
 
     private DBGlabal mydbglabal = new DBGlabal();//后台管理静态类
-    private static string menuid = string.Empty;
-    private static string handpic = string.Empty;//图片的相对路径
-    private static string id = string.Empty;
+    private string menuid { get { return Convert.ToString(ViewState["menuid"]); } set { ViewState["menuid"] = value; } }
+    private string handpic { get { return Convert.ToString(ViewState["handpic"]); } set { ViewState["handpic"] = value; } }//图片的相对路径
+    private string id { get { return Convert.ToString(ViewState["id"]); } set { ViewState["id"] = value; } }
 
     protected void Page_Load(object sender, EventArgs e)
     {//判断是否已登陆

@@ -11,9 +11,9 @@ using Torvania.Base.Sqlite;
 public partial class admin_ArticlesUpdata : System.Web.UI.Page
 {
     DBGlabal mydbglabal = new DBGlabal();
-    private static string menuid = string.Empty;
-    private static string handpic = string.Empty;
-    private static string id = string.Empty;
+    private string menuid { get { return Convert.ToString(ViewState["menuid"]); } set { ViewState["menuid"] = value; } }
+    private string handpic { get { return Convert.ToString(ViewState["handpic"]); } set { ViewState["handpic"] = value; } }
+    private string id { get { return Convert.ToString(ViewState["id"]); } set { ViewState["id"] = value; } }
 
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -15,9 +15,9 @@ using System.Drawing.Imaging;
 public partial class admin_ArticlesPicUpdata : System.Web.UI.Page
 {
     private DBGlabal mydbglabal = new DBGlabal();
-    private static string menuid=string.Empty ;
-    static string handpic = "";
-    private static string id = string.Empty;
+    private string menuid { get { return Convert.ToString(ViewState["menuid"]); } set { ViewState["menuid"] = value; } }
+    private string handpic { get { return Convert.ToString(ViewState["handpic"]); } set { ViewState["handpic"] = value; } }
+    private string id { get { return Convert.ToString(ViewState["id"]); } set { ViewState["id"] = value; } }
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!DBGlabal.AdminIsLogin())
