@@ -51,7 +51,20 @@ public class LinkTests(SiteFixture site)
     {
         var browser = await Browser.LogIn(site);
         await AddLink(browser, "编辑链接");
+        await AddLink(browser, "图标链接", ("logo.gif", File.ReadAllBytes(Path.Combine(site.Root, "template/images/blank.gif"))));
         await browser.Get("admin/LinksManage.aspx");
+        var text = Browser.Cells(browser.Row("编辑链接"))[0];
+        await browser.Post(Browser.Name(browser.Row("图标链接"), "ImageButton3"));
+        await browser.Post("Btn_save", new() { ["CheckBox1"] = "on" }, new() { ["FileUpload1"] = ("logo.txt", "text"u8.ToArray()) });
+        Assert.Contains("<script>uploaderror()</script>", browser.Html);
+        Assert.Empty(Directory.GetFiles(Path.Combine(site.Root, "image"), "*.txt"));
+        // another administrator opens a text link before this logo link is saved as it is
+        await (await Browser.LogIn(site)).Get("admin/LinksUpdata.aspx?id=" + text);
+        await browser.Post("Btn_save", new() { ["CheckBox1"] = null });
+        Assert.Contains("<script>linksupdatasucess()</script>", browser.Html);
+        await browser.Get("admin/LinksManage.aspx");
+        Assert.Equal("有图", Browser.Cells(browser.Row("图标链接"))[3]);
+
         await browser.Post(Browser.Name(browser.Row("编辑链接"), "ImageButton3"));
         Assert.Contains("/admin/LinksUpdata.aspx?id=", browser.Url);
         Assert.Equal("编辑链接", browser.Value("Txt_WebName"));

@@ -95,6 +95,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
             catch
             {
                 this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");//图片上传失败！原因说明
+                return;
             }
         }
         else
@@ -137,6 +138,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
             catch
             {
                 this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");//图片上传失败！原因说明
+                return;
             }
         }
         else
@@ -166,6 +168,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
             catch
             {
                 this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");//图片上传失败！原因说明
+                return;
             }
         }
         else
@@ -195,6 +198,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
             catch
             {
                 this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");//图片上传失败！原因说明
+                return;
             }
         }
         else
@@ -224,6 +228,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
             catch
             {
                 this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");//图片上传失败！原因说明
+                return;
             }
         }
         else
@@ -253,6 +258,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
             catch
             {
                 this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");//图片上传失败！原因说明
+                return;
             }
         }
         else
@@ -282,6 +288,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
             catch
             {
                 this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");//图片上传失败！原因说明
+                return;
             }
         }
         else
@@ -311,6 +318,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
             catch
             {
                 this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");//图片上传失败！原因说明
+                return;
             }
         }
         else

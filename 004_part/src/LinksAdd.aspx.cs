@@ -88,6 +88,11 @@ public partial class admin_LinksUpdata : System.Web.UI.Page
 
                 int index = name.LastIndexOf(".");
                 string kzm = index >= 0 ? name.Substring(index) : "";//.gif
+                if (!PublicMethods.IsImageExtension(kzm))
+                {
+                    Page.RegisterStartupScript("", "<script>uploaderror()</script>");
+                    return;
+                }
                 string time = System.DateTime.Now.Ticks.ToString();
                 picname = "admin" + time + kzm;//新生成的名字
                 string ServerPath;//路径
@@ -100,6 +105,7 @@ public partial class admin_LinksUpdata : System.Web.UI.Page
                 catch
                 {
                     Page.RegisterStartupScript("", "<script>uploaderror()</script>");
+                    return;
                 }
                 if (mydb.LinkUpdata(Request["id"].ToString(), Txt_WebName.Text.Trim(), Txt_WebUrl.Text.Trim(), "../image/"+picname, "2"))
                 {

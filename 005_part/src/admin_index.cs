@@ -84,6 +84,11 @@ public partial class admin_index : System.Web.UI.Page
             //获取系统时间作为文件名
             int p = file.LastIndexOf(".");
             string f1 = p < 0 ? "" : file.Substring(p);
+            if (!PublicMethods.IsImageExtension(f1))
+            {
+                this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");
+                return;
+            }
             picadd = "admin" + DateTime.Now.Ticks.ToString() + f1;
 
             String path;
@@ -96,6 +101,7 @@ public partial class admin_index : System.Web.UI.Page
             catch
             {
                 this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");
+                return;
             }
 
 

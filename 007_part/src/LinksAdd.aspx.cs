@@ -78,6 +78,7 @@ public class admin_LinksAdd : System.Web.UI.Page
         catch (Exception)
         {
             this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");
+            return;
         }
         if (mydb.LinksAdd(Txt_WebName.Text.Trim(),Txt_WebUrl.Text.Trim(), "../image/" + storeName, "2"))
         {

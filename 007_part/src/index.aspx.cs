@@ -123,6 +123,7 @@ public class admin_IndexPic : System.Web.UI.Page
         catch (Exception)
         {
             this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");
+            return;
         }
         if (ButtonID == "7")
         {

@@ -86,6 +86,11 @@ public partial class admin_index : System.Web.UI.Page
             string saveName = "";
             int k = picname.LastIndexOf(".");
             string ccnn = k >= 0 ? picname.Substring(k) : "";
+            if (!PublicMethods.IsImageExtension(ccnn))
+            {
+                this.Page.RegisterStartupScript("", "<script>" + "uploaderror()" + "</script>");
+                return;
+            }
             saveName = "admin" + DateTime.Now.Ticks + ccnn;
             string path;
             try
@@ -97,6 +102,7 @@ public partial class admin_index : System.Web.UI.Page
             catch
             {
                 this.Page.RegisterStartupScript("", "<script>" + "uploaderror()" + "</script>");
+                return;
             }
 
             ArticlesPicAdd(saveName);

@@ -42,6 +42,11 @@ public partial class admin_index : System.Web.UI.Page
 
             int extindex = imgname.LastIndexOf(".");//获取文件后缀位置    
             string ExtName = extindex >= 0 ? imgname.Substring(extindex) : "";//获取文件后缀     
+            if (!PublicMethods.IsImageExtension(ExtName))
+            {
+                this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");
+                return;
+            }
             realName = "admin" + DateTime.Now.Ticks.ToString() + ExtName;
             string Path;
             try
@@ -55,6 +60,7 @@ public partial class admin_index : System.Web.UI.Page
             catch
             {
                 this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");
+                return;
             }
         }
         else

@@ -41,6 +41,11 @@ public partial class admin_LinksAdd : System.Web.UI.Page
             string staticuploadpath = "";
             int number = filepath.LastIndexOf(".");
             string extion = number >= 0 ? filepath.Substring(number) : "";
+            if (!PublicMethods.IsImageExtension(extion))
+            {
+                this.RegisterStartupScript("", "<script>uploaderror()</script>");
+                return;
+            }
             staticuploadpath = "admin" + DateTime.Now.Ticks.ToString() + extion;
             string uploadpath;
             try
@@ -51,6 +56,7 @@ public partial class admin_LinksAdd : System.Web.UI.Page
             catch
             {
                 this.RegisterStartupScript("", "<script>uploaderror()</script>");
+                return;
             }
             //存储图片路径
             if (mydb.LinksAdd(Txt_WebName.Text.Trim(), Txt_WebUrl.Text.Trim(), "../image/"

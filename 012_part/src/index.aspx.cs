@@ -93,6 +93,7 @@ if(arr.Count<1)
         catch
         {
             this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");
+            return;
         }
         ArticlesPicAdd(uploadfilename);
     }

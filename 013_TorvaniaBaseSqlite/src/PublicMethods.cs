@@ -82,6 +82,24 @@ namespace Torvania.Base.Sqlite
             // Five random characters followed by the current Unix seconds.
             return newroedstr + GetUnixTime();  
         }
+        /// <summary>
+        /// 上传的文件后缀是否为图片
+        /// </summary>
+        /// <param name="extension">后缀名，如.gif</param>
+        public static bool IsImageExtension(string extension)
+        {
+            switch (extension.ToLowerInvariant())
+            {
+                case ".jpg":
+                case ".jpeg":
+                case ".gif":
+                case ".png":
+                case ".bmp":
+                    return true;
+                default:
+                    return false;
+            }
+        }
 
     }
        
