@@ -47,10 +47,13 @@ public class MenuTests(SiteFixture site)
     }
 
     [Fact]
-    public async Task NameThatTheSqlFilterRefusesIsNotAdded()
+    public async Task NameThatTheSqlFilterRefusesIsNotAddedAndSaysSo()
     {
         var browser = await Browser.LogIn(site);
-        Assert.Equal("", await AddMenu(browser, "Brand"));
+        await browser.Get("admin/menuadd.aspx");
+        await browser.Post("BtnAddMenu", new() { ["MenuName"] = "Brand" });
+        Assert.Contains("<script>atcionno()</script>", browser.Html);
+        await browser.Get("admin/menumanage.aspx");
         Assert.DoesNotContain("Brand", browser.Html);
     }
 

@@ -10,6 +10,6 @@ public partial class Error : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        Response.Write(Application["erroy"].ToString());
+        Response.Write(Convert.ToString(Application["erroy"]));
     }
 }

@@ -32,7 +32,7 @@ public partial class admin_WebInfo : System.Web.UI.Page
         }
         else
         {
-            Page.RegisterStartupScript("", "<script>atcionok()</script>");
+            Page.RegisterStartupScript("", "<script>atcionno()</script>");
         }
     }
     /// <summary>

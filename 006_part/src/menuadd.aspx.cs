@@ -44,7 +44,8 @@ public partial class admin_menuadd : System.Web.UI.Page
             }
             else
             {
-                Page.RegisterStartupScript("", "<script>menuaddsucessmsg()</script>");//菜单已经存在
+                mydbglabal.ArticlesDel(tempstr);//删除为菜单新建的记录
+                Page.RegisterStartupScript("", "<script>atcionno()</script>");//菜单已经存在
             }
 
              return;
@@ -56,7 +57,7 @@ public partial class admin_menuadd : System.Web.UI.Page
         }
         else
         {
-            Page.RegisterStartupScript("", "<script>menuaddsucessmsg()</script>");//菜单已经存在
+            Page.RegisterStartupScript("", "<script>atcionno()</script>");//菜单已经存在
         }
 
 

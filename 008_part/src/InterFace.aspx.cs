@@ -16,7 +16,7 @@ public partial class InterFace : System.Web.UI.Page
     [WebMethod]
     public static void StatisticsUpdata(string ID)
     {
-        DBGlabalStatic.Statistics_Updata_ID("1", true);
+        DBGlabalStatic.Statistics_Updata_ID(ID, true);
     }
     [WebMethod]
     public static string StatisticsSelect(string ID)

@@ -39,13 +39,16 @@ public partial class admin_menuadd : System.Web.UI.Page
             if (mydbglabal.AddMenuDB(MenuName.Text.Trim(), type.ToString(), "1", Mid+".html"))
                 this.Page.RegisterStartupScript("", "<script>menuaddsucessmsg()</script>");
             else
-                this.Page.RegisterStartupScript("", "<script>menuaddsucessmsg()</script>");
+            {
+                mydbglabal.ArticlesDel(Mid);
+                this.Page.RegisterStartupScript("", "<script>atcionno()</script>");
+            }
             return;
         }
 
         if (mydbglabal.AddMenuDB(MenuName.Text.Trim(), type.ToString(), "1", MenuUrl.Text.Trim()))
             this.Page.RegisterStartupScript("", "<script>menuaddsucessmsg()</script>");
         else
-            this.Page.RegisterStartupScript("", "<script>menuaddsucessmsg()</script>");
+            this.Page.RegisterStartupScript("", "<script>atcionno()</script>");
     }
 }

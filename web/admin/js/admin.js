@@ -13,7 +13,7 @@ function articlespicAddError() { alert("图片文章添加失败！"); }
 function lkinsaddsucess() { alert("友情链接添加成功！"); }
 function linksupdatasucess() { alert("友情链接修改成功！"); }
 function AtFrist() { alert("已经是第一个了。"); }
-function menuaddsucessmsg() { alert("菜单已提交。"); }
+function menuaddsucessmsg() { alert("菜单添加成功！"); }
 
 // shows or hides an element of the menu tree
 function toggle(id) {
