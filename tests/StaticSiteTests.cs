@@ -22,10 +22,16 @@ public class StaticSiteTests(SiteFixture site)
         await browser.Get("admin/ArticlesPicManage.aspx");
         var productId = Browser.Cells(browser.Row("静态产品"))[0];
 
+        // a percent sign that is no label, before the labels
+        var template = Path.Combine(site.Root, "template/index.html");
+        var original = File.ReadAllBytes(template);
+        File.WriteAllBytes(template, "<!-- 100% -->"u8.ToArray().Concat(original).ToArray());
         await browser.Get("admin/StaticIndex.aspx");
         await browser.Post("Btn_index");
+        File.WriteAllBytes(template, original);
         Assert.Equal("文件生成成功", browser.Text("Label1"));
         var home = await browser.Public("index.html");
+        Assert.StartsWith("<!-- 100% -->", home);
         Assert.Contains($"<title>{siteName}</title>", home);
         Assert.Contains($"<a  href=\"/html/{menu}/\" title=\"静态栏\">静态栏</a>", home);
 
@@ -54,7 +60,7 @@ public class StaticSiteTests(SiteFixture site)
         var many = await MenuTests.AddMenu(browser, "多页栏");
         var empty = await MenuTests.AddMenu(browser, "空栏目");
         await browser.Get("admin/ArticlesAdd.aspx");
-        for (int i = 0; i < 40; i++) await ArticleTests.AddArticle(browser, many, $"多页文章{i}");
+        for (int i = 0; i < 41; i++) await ArticleTests.AddArticle(browser, many, $"多页文章{i}");
         await browser.Get("admin/StaticIndex.aspx");
         await browser.Post("Btn_Menu_All");
         Assert.Contains("共3页", await browser.Public($"html/{many}/index2.html"));

@@ -802,7 +802,7 @@ namespace Torvania.Base.Sqlite
         /// </summary>
         public ArrayList Menu_All_StaticPro()
         {
-            return ExecuteSqlToArrayList("select id,type from menu where id>1   and type=1 or type= 2");
+            return ExecuteSqlToArrayList("select id,type from menu where id>1   and (type=1 or type= 2)");
         }
         /// <summary>
         /// 获取需要生成静态的栏目ID和生成栏目类型
@@ -958,7 +958,7 @@ namespace Torvania.Base.Sqlite
                     else
                     {
                         //从当前页面开始截取3页和往上截取三页
-                        for (int i = pages - 3; i < pages + 3; i++)
+                        for (int i = Math.Max(pages - 3, 0); i < pages + 3; i++)
                         {
                             str.Append(string.Format("<a href=\"index{0}.html\" >{1}</a>", i == 0 ? "" : i.ToString(), i + 1));
                         }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Web;
 
 
@@ -43,6 +44,7 @@ namespace Torvania.Base.Sqlite
                 //先删除所有文章
                   if (DelDirectory("art/"))
                    {
+                       string result = "生成成功";
                        // The loop reads aa[m + 1] and then steps m once more, so each pass
                        // consumes one id/name pair; an odd count makes the last pass index past
                        // the end.
@@ -53,15 +55,15 @@ namespace Torvania.Base.Sqlite
                 // template.
                 if (mydb.ArticlesType() == "5")
                 {
-                    Index_Static_Pro("../" + mydb.WebTemplatePath() + "productarticles.html", "../html/art/", aa[m + 1].ToString());
+                    result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "productarticles.html", "../html/art/", aa[m + 1].ToString()));
                 }
                 else
                 {
-                    Index_Static_Pro("../" + mydb.WebTemplatePath() + "articles.html", "../html/art/", aa[m + 1].ToString());
+                    result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "articles.html", "../html/art/", aa[m + 1].ToString()));
                 }
                            m++;
                }
-                       return "生成成功";
+                       return result;
                    }
                   return "生成出现错误，似乎是权限不足，导致的，请调整。";
                 
@@ -84,6 +86,7 @@ namespace Torvania.Base.Sqlite
             {
                 return "数据库中似乎没有菜单，请添加菜单后，再生成。";
             }
+            string result = "生成成功";
            
             for (int m = 0; m < aa.Count; m=m+2)
             {
@@ -98,21 +101,21 @@ namespace Torvania.Base.Sqlite
                         Global.Type = "1";
                         Global.Pages = 1;
                         Global.Allpages = 1;
-                        Index_Static_Pro("../" + mydb.WebTemplatePath() + "articleslist.html", "../html/" + aa[m].ToString() + "/", "index");
+                        result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "articleslist.html", "../html/" + aa[m].ToString() + "/", "index"));
                     }
                     else
                     {
-                        // Pages hold 40 items each. With 85 articles xx is 2, which gives three
-                        // pages: index, index1, index2. Exactly 80 articles also gives three
-                        // pages, the last one empty.
-                        int xx = bb.Count / 40;
+                        // The list holds an id and a title for each article, and a page shows 20
+                        // articles (40 items). With 85 articles (170 items) xx is 4, which gives five
+                        // pages: index, index1 to index4. Exactly 20 articles give one page.
+                        int xx = (bb.Count - 1) / 40;
                         if (xx <= 0)
                         {
                             Global.Id = aa[m].ToString();
                             Global.Type = "1";
                             Global.Pages = 1;
                             Global.Allpages = 1;
-                            Index_Static_Pro("../" + mydb.WebTemplatePath() + "articleslist.html", "../html/" + aa[m].ToString() + "/", "index");
+                            result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "articleslist.html", "../html/" + aa[m].ToString() + "/", "index"));
                         }
                         else
                         {
@@ -126,7 +129,7 @@ namespace Torvania.Base.Sqlite
                                  // and so on, so page n+1 is written as index n.
                                  string ymm = (n == 0) ? "" : n.ToString();
 
-                                 Index_Static_Pro("../" + mydb.WebTemplatePath() + "articleslist.html", "../html/" + aa[m].ToString() + "/", "index" + ymm);
+                                 result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "articleslist.html", "../html/" + aa[m].ToString() + "/", "index" + ymm));
                              }
                        
                         }
@@ -143,18 +146,18 @@ namespace Torvania.Base.Sqlite
                             Global.Type = "2";
                             Global.Pages = 1;
                             Global.Allpages = 1;
-                            Index_Static_Pro("../" + mydb.WebTemplatePath() + "picarticleslist.html", "../html/" + aa[m].ToString() + "/", "index");
+                            result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "picarticleslist.html", "../html/" + aa[m].ToString() + "/", "index"));
                         }
                         else
                         {
-                            int xx = bb.Count / 40;
+                            int xx = (bb.Count - 1) / 40;
                             if (xx <= 0)
                             {
                                 Global.Id = aa[m].ToString();
                                 Global.Type = "2";
                                 Global.Pages = 1;
                                 Global.Allpages = 1;
-                                Index_Static_Pro("../" + mydb.WebTemplatePath() + "picarticleslist.html", "../html/" + aa[m].ToString() + "/", "index");
+                                result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "picarticleslist.html", "../html/" + aa[m].ToString() + "/", "index"));
                             }
                             else
                             {
@@ -166,7 +169,7 @@ namespace Torvania.Base.Sqlite
                                     Global.Allpages = xx + 1;
                                     string ymm = (n == 0) ? "" : n.ToString();
 
-                                    Index_Static_Pro("../" + mydb.WebTemplatePath() + "picarticleslist.html", "../html/" + aa[m].ToString() + "/", "index" + ymm);
+                                    result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "picarticleslist.html", "../html/" + aa[m].ToString() + "/", "index" + ymm));
                                 }
 
 
@@ -175,7 +178,7 @@ namespace Torvania.Base.Sqlite
                         }
                 }
             }
-            return "生成成功";
+            return result;
         }
         /// <summary>
         /// 读取模板代码
@@ -293,17 +296,20 @@ namespace Torvania.Base.Sqlite
             {
               
                
-                   // Splitting on '%' puts label names at the odd indexes, e.g. "a%x%b" gives
-                   // "a","x","b". An unmatched or literal percent sign shifts that pairing.
+                   // Splitting on '%' puts each label name between two pieces of text, e.g.
+                   // "a%x%b" gives "a","x","b". Only a word is a label, so a literal percent
+                   // sign, such as that of a CSS width, leaves the text after it as it is.
                    string[] LableArray= TemplaceCode.Split('%');
 
-                   for(int m=0;m<LableArray.Length;m++)
+                   for(int m=1;m<LableArray.Length-1;m++)
                    {
-                       if(m%2==1)
+                       if(Regex.IsMatch(LableArray[m], "^\\w+$"))
                        {
                            // Replace changes every occurrence at once, so repeated labels are
                            // handled on their first pass.
                            TemplaceCode = TemplaceCode.Replace("%"+LableArray[m]+"%", LablePro.LablePro(LableArray[m]));
+                           // the piece after a label is text
+                           m++;
                        }
                    }
 
@@ -323,6 +329,16 @@ namespace Torvania.Base.Sqlite
 
 
 
+
+        /// <summary>
+        /// 记下生成出错的结果
+        /// </summary>
+        /// <param name="result">到目前为止的结果</param>
+        /// <param name="done">Index_Static_Pro的结果</param>
+        private string StaticResult(string result, string done)
+        {
+            return done == "文件生成成功" ? result : done;
+        }
 
         public bool DelDirectory(string Path)
         {

@@ -204,7 +204,8 @@ namespace Torvania.Base.Sqlite
                     #endregion
            
                 default:
-                    return WebCopyright();
+                    // an unknown label stays as it stands in the template
+                    return "%" + Lable + "%";
             }
         }
 
