@@ -1569,6 +1569,7 @@ namespace Torvania.Base.Sqlite
             {
                 sdr.Close();
                 sdr.Dispose();
+                throw;
             }
             sdr.Close();
             sdr.Dispose();

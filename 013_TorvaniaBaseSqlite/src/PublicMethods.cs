@@ -14,10 +14,10 @@ namespace Torvania.Base.Sqlite
         public string GetUnixTime()
         {
             //定义unix的起点
-            DateTime dStart = System.TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+            DateTime dStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
-            //当前系统时间
-            DateTime dnow = DateTime.Parse(DateTime.Now.ToString());
+            //当前的UTC时间
+            DateTime dnow = DateTime.UtcNow;
 
             //获取系统时间与unix起点所有秒数
             TimeSpan tspan = dnow.Subtract(dStart);
@@ -39,12 +39,12 @@ namespace Torvania.Base.Sqlite
             try
             {
                 string RegDate = timestring;
-                DateTime dStart = System.TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+                DateTime dStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
                 // Appending seven zeros turns seconds into ticks, e.g. "1700" becomes 17000000000
                 // ticks, which is 1700 seconds.
                 long lTime = long.Parse(RegDate + "0000000");
                 TimeSpan toNow = new TimeSpan(lTime);
-                DateTime date = dStart.Add(toNow);
+                DateTime date = dStart.Add(toNow).ToLocalTime();
 
                 return date.ToString();
             }
@@ -72,9 +72,7 @@ namespace Torvania.Base.Sqlite
            for(int c = 1;c<6;c++)
            {
 
-               // Next(15) yields 0 to 14, so only the first fifteen characters of the list are
-               // ever picked.
-               int si = rng.Next(15);
+               int si = rng.Next(rodstr.Length);
                newroedstr += rodstr[si];
            
 

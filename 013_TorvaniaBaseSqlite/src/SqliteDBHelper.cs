@@ -89,6 +89,7 @@ namespace Torvania.Base.Sqlite
         /// <summary>
         /// 执行SQL语句
         /// </summary>
+        /// <returns>影响的行数，出错时为-1</returns>
         public int ExecuteSql(string SQLString)
         {
             using (SQLiteConnection connection = new SQLiteConnection(ConnectionString))
@@ -104,7 +105,7 @@ namespace Torvania.Base.Sqlite
                     catch
                     {
                         connection.Close();
-                        return 0;
+                        return -1;
                     }
                 }
             }
@@ -275,7 +276,7 @@ namespace Torvania.Base.Sqlite
             string str = string.Empty;
             try
             {
-                if (!dd.HasRows) { return "kong"; }
+                if (!dd.HasRows) { dd.Close(); dd.Dispose(); return "kong"; }
                 dd.Read();
                 str = dd[0].ToString();
                 dd.Close();
@@ -331,7 +332,7 @@ namespace Torvania.Base.Sqlite
             try
             {
                 connection.Open();
-                SQLiteDataReader myReader = cmd.ExecuteReader();
+                SQLiteDataReader myReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                 return myReader;
             }
             catch (SQLiteException e)
