@@ -45,6 +45,7 @@ public class LoginTests(SiteFixture site) : IClassFixture<SiteFixture>
             "LinksUpdata.aspx?id=1", "StaticIndex.aspx" })
             Assert.Equal(away, await forged.GetStringAsync(page));
 
+        // the password and the root menu are as they were
         await Browser.LogIn(site);
         await admin.Get("admin/Right.aspx");
         Assert.Equal("1", admin.Text("Label2"));
