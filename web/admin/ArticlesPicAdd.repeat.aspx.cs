@@ -7,7 +7,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Torvania.Base.Sqlite;
 
-public partial class admin_index : System.Web.UI.Page
+public partial class admin_ArticlesPicAdd : System.Web.UI.Page
 {
     private DBGlabal mydbglabal = new DBGlabal();
     protected void Page_Load(object sender, EventArgs e)

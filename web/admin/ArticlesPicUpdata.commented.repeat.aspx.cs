@@ -9,7 +9,7 @@ using System.Web.UI.HtmlControls;
 
 using Torvania.Base.Sqlite;
 
-public partial class admin_index : System.Web.UI.Page
+public partial class admin_ArticlesPicUpdata : System.Web.UI.Page
 {
     private DBGlabal mydbglabal = new DBGlabal();
     private string menuid { get { return Convert.ToString(ViewState["menuid"]); } set { ViewState["menuid"] = value; } }//上一次栏目值

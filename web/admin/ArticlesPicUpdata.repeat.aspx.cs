@@ -7,7 +7,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Torvania.Base.Sqlite;
-public partial class admin_index : System.Web.UI.Page
+public partial class admin_ArticlesPicUpdata : System.Web.UI.Page
 {
     private DBGlabal mydbglabal = new DBGlabal();
 
