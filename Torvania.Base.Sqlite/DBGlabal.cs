@@ -309,30 +309,30 @@ namespace Torvania.Base.Sqlite
         public string ModuleListForHot_Index(int HotId)
         {
             #region
-            ArrayList str = ExecuteSqlToArrayList(" select id,name from menu where type in(1,2) and id>1  order by orders");
-            int getmedian = str.Count / 2;
+            ArrayList menus = ExecuteSqlToArrayList(" select id,name from menu where type in(1,2) and id>1  order by orders");
+            int menucount = menus.Count / 2;
             StringBuilder web = new StringBuilder();
             #endregion
             web.Append("<ul>");
-            if (HotId > getmedian)
+            if (HotId > menucount)
             {
                 web.Append(string.Format("<li>&#160;&#160;<a href=\"#\"  target=\"_blank\">没有可以显示的内容，我们会尽快添加。</a></li>"));
             }
             else
             {
-                ArrayList Menu = Menu_Articles(str[HotId * 2 - 2].ToString());
-                if (Menu.Count >= 12)
+                ArrayList articles = Menu_Articles(menus[HotId * 2 - 2].ToString());
+                if (articles.Count >= 12)
                 {
                     for (int i = 0; i < 12; i++)
                     {
-                        web.Append(string.Format("<li>&#160;&#160;<a href=\"html/art/{0}.html\"  target=\"_blank\" title=\"{1}\">{1}</a></li>", Menu[i].ToString(), Menu[++i].ToString()));
+                        web.Append(string.Format("<li>&#160;&#160;<a href=\"html/art/{0}.html\"  target=\"_blank\" title=\"{1}\">{1}</a></li>", articles[i].ToString(), articles[++i].ToString()));
                     }
                 }
                 else
                 {
-                    for (int i = 0; i < Menu.Count; i++)
+                    for (int i = 0; i < articles.Count; i++)
                     {
-                        web.Append(string.Format("<li>&#160;&#160;<a href=\"html/art/{0}.html\"  target=\"_blank\" title=\"{1}\">{1}</a></li>", Menu[i].ToString(), Menu[++i].ToString()));
+                        web.Append(string.Format("<li>&#160;&#160;<a href=\"html/art/{0}.html\"  target=\"_blank\" title=\"{1}\">{1}</a></li>", articles[i].ToString(), articles[++i].ToString()));
                     }
                 }
             }
@@ -348,18 +348,18 @@ namespace Torvania.Base.Sqlite
         public string ModuleTitleForHot_Index(int HotID)
         {
             #region
-            ArrayList MenuID = ExecuteSqlToArrayList(" select id,name from menu where type in(1,2) and id>1  order by orders");
-            int getmedian = MenuID.Count / 2;
+            ArrayList menus = ExecuteSqlToArrayList(" select id,name from menu where type in(1,2) and id>1  order by orders");
+            int menucount = menus.Count / 2;
             StringBuilder web = new StringBuilder();
             #endregion
-            if (HotID > getmedian)
+            if (HotID > menucount)
             {
                 web.Append(string.Format("<a href=\"#\" target=\"_blank\" title=\"暂无内容\" >暂无内容</a>"));
             }
             else
             {
                 int hotmenuID = HotID * 2 - 2;
-                web.Append(string.Format("<a href=\"/html/{0}\" target=\"_blank\" title=\"{1}\" >{1}</a>", MenuID[hotmenuID].ToString(), MenuID[hotmenuID + 1].ToString()));
+                web.Append(string.Format("<a href=\"/html/{0}\" target=\"_blank\" title=\"{1}\" >{1}</a>", menus[hotmenuID].ToString(), menus[hotmenuID + 1].ToString()));
             }
             return web.ToString();
 
@@ -898,15 +898,15 @@ namespace Torvania.Base.Sqlite
                     for (int i = 0; i < Articles_Down.Rows.Count; i++)
                     {
 
-                        string hadpic = Articles_Down.Rows[i]["handpic"].ToString();
+                        string handpic = Articles_Down.Rows[i]["handpic"].ToString();
                         string titles = Articles_Down.Rows[i]["title"].ToString();
                         if (Articles_Down.Rows[i]["hot"].ToString() == "1")
                         {
-                            str.Append(string.Format(" <li><a href=\"../art/{0}.html\" title=\"{1}\"><img src=\"{2}\"  alt=\"{1}\" /></a><p><a href=\"../art/{0}.html\">[推荐]&#160;{1}</a></p></li>", Articles_Down.Rows[i]["id"].ToString(), titles.Length >= 16 ? titles.Substring(0, 15) + "..." : titles, hadpic == "" ? WebTemplatePath() + WebLogoName() : hadpic));
+                            str.Append(string.Format(" <li><a href=\"../art/{0}.html\" title=\"{1}\"><img src=\"{2}\"  alt=\"{1}\" /></a><p><a href=\"../art/{0}.html\">[推荐]&#160;{1}</a></p></li>", Articles_Down.Rows[i]["id"].ToString(), titles.Length >= 16 ? titles.Substring(0, 15) + "..." : titles, handpic == "" ? WebTemplatePath() + WebLogoName() : handpic));
                         }
                         else
                         {
-                            str.Append(string.Format(" <li><a href=\"../art/{0}.html\" title=\"{1}\"><img src=\"{2}\"  alt=\"{1}\" /></a><p><a href=\"../art/{0}.html\">{1}</a></p></li>", Articles_Down.Rows[i]["id"].ToString(), titles.Length >= 16 ? titles.Substring(0, 15) + "..." : titles, hadpic == "" ? WebTemplatePath() + WebLogoName() : hadpic));
+                            str.Append(string.Format(" <li><a href=\"../art/{0}.html\" title=\"{1}\"><img src=\"{2}\"  alt=\"{1}\" /></a><p><a href=\"../art/{0}.html\">{1}</a></p></li>", Articles_Down.Rows[i]["id"].ToString(), titles.Length >= 16 ? titles.Substring(0, 15) + "..." : titles, handpic == "" ? WebTemplatePath() + WebLogoName() : handpic));
                         }
                     }
                 }
@@ -1205,11 +1205,11 @@ namespace Torvania.Base.Sqlite
             {
                 while (allmenu.Read())
                 {
-                    DataRow xx_n = All_Menu.NewRow();
+                    DataRow menurow = All_Menu.NewRow();
                     string id = allmenu["id"].ToString();
-                    xx_n["name"] = allmenu["name"].ToString();
-                    xx_n["id"] = id;
-                    All_Menu.Rows.Add(xx_n);
+                    menurow["name"] = allmenu["name"].ToString();
+                    menurow["id"] = id;
+                    All_Menu.Rows.Add(menurow);
                     #region
                     SQLiteDataReader allmenu2 = ExecuteReader(string.Format("select id,name from menu where fathermenuid={0}", id));
                     if (allmenu2.HasRows)
@@ -1217,10 +1217,10 @@ namespace Torvania.Base.Sqlite
                         while (allmenu2.Read())
                         {
 
-                            DataRow xx_n2 = All_Menu.NewRow();
-                            xx_n2["name"] = "--" + allmenu2["name"].ToString();
-                            xx_n2["id"] = allmenu2["id"].ToString();
-                            All_Menu.Rows.Add(xx_n2);
+                            DataRow submenurow = All_Menu.NewRow();
+                            submenurow["name"] = "--" + allmenu2["name"].ToString();
+                            submenurow["id"] = allmenu2["id"].ToString();
+                            All_Menu.Rows.Add(submenurow);
                         }
 
                     }
@@ -1635,15 +1635,15 @@ namespace Torvania.Base.Sqlite
         /// <summary>
         /// 设置COOIKE
         /// </summary>
-        /// <param name="Soucess">名称</param>
-        private void SetCookie(string Soucess)
+        /// <param name="UserName">名称</param>
+        private void SetCookie(string UserName)
         {
             #region
             HttpCookie user_login = new HttpCookie("username");
             #endregion
             user_login.Path = "/";
             //内容：加密的登陆票据，服务器可以验证
-            user_login.Value = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(Soucess, false, 30));
+            user_login.Value = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(UserName, false, 30));
             //时间
             user_login.Expires = DateTime.Now.AddMinutes(30);
             HttpContext.Current.Response.Cookies.Add(user_login);

@@ -34,8 +34,8 @@ namespace Torvania.Base.Sqlite
         {
             
             // The list holds pairs: an article id, then the output file name for that article.
-            System.Collections.ArrayList aa = mydb.Articles_All_ID();
-            if(aa.Count<1)
+            System.Collections.ArrayList articles = mydb.Articles_All_ID();
+            if(articles.Count<1)
             {
                 return "数据库中似乎没有文章，请添加文章后，再生成。";
             }
@@ -45,21 +45,21 @@ namespace Torvania.Base.Sqlite
                   if (DelDirectory("art/"))
                    {
                        string result = "生成成功";
-                       // The loop reads aa[m + 1] and then steps m once more, so each pass
+                       // The loop reads articles[m + 1] and then steps m once more, so each pass
                        // consumes one id/name pair; an odd count makes the last pass index past
                        // the end.
-                       for (int m = 0; m < aa.Count; m++)
+                       for (int m = 0; m < articles.Count; m++)
                        {
-                Global.Id = aa[m].ToString();
+                Global.Id = articles[m].ToString();
                 // Articles of type "5" use the product template; all others use the plain article
                 // template.
                 if (mydb.ArticlesType() == "5")
                 {
-                    result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "productarticles.html", "../html/art/", aa[m + 1].ToString()));
+                    result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "productarticles.html", "../html/art/", articles[m + 1].ToString()));
                 }
                 else
                 {
-                    result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "articles.html", "../html/art/", aa[m + 1].ToString()));
+                    result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "articles.html", "../html/art/", articles[m + 1].ToString()));
                 }
                            m++;
                }
@@ -81,55 +81,55 @@ namespace Torvania.Base.Sqlite
         {
             // The list holds pairs of menu id and menu type; type "1" uses the text list template
             // and anything else the picture list template.
-            System.Collections.ArrayList aa = mydb.Menu_All_StaticPro();
-            if (aa.Count < 1)
+            System.Collections.ArrayList menus = mydb.Menu_All_StaticPro();
+            if (menus.Count < 1)
             {
                 return "数据库中似乎没有菜单，请添加菜单后，再生成。";
             }
             string result = "生成成功";
            
-            for (int m = 0; m < aa.Count; m=m+2)
+            for (int m = 0; m < menus.Count; m=m+2)
             {
-                System.Collections.ArrayList bb;
-                if (aa[m + 1].ToString() == "1")
+                System.Collections.ArrayList articles;
+                if (menus[m + 1].ToString() == "1")
                 {
                    //文字
-                    bb = mydb.Menu_Articles(aa[m].ToString());
-                    if (bb.Count < 1)
+                    articles = mydb.Menu_Articles(menus[m].ToString());
+                    if (articles.Count < 1)
                     {
-                        Global.Id = aa[m].ToString();
+                        Global.Id = menus[m].ToString();
                         Global.Type = "1";
                         Global.Pages = 1;
                         Global.Allpages = 1;
-                        result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "articleslist.html", "../html/" + aa[m].ToString() + "/", "index"));
+                        result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "articleslist.html", "../html/" + menus[m].ToString() + "/", "index"));
                     }
                     else
                     {
                         // The list holds an id and a title for each article, and a page shows 20
-                        // articles (40 items). With 85 articles (170 items) xx is 4, which gives five
+                        // articles (40 items). With 85 articles (170 items) lastpage is 4, which gives five
                         // pages: index, index1 to index4. Exactly 20 articles give one page.
-                        int xx = (bb.Count - 1) / 40;
-                        if (xx <= 0)
+                        int lastpage = (articles.Count - 1) / 40;
+                        if (lastpage <= 0)
                         {
-                            Global.Id = aa[m].ToString();
+                            Global.Id = menus[m].ToString();
                             Global.Type = "1";
                             Global.Pages = 1;
                             Global.Allpages = 1;
-                            result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "articleslist.html", "../html/" + aa[m].ToString() + "/", "index"));
+                            result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "articleslist.html", "../html/" + menus[m].ToString() + "/", "index"));
                         }
                         else
                         {
-                             for (int n = 0; n < xx + 1; n++)
+                             for (int n = 0; n < lastpage + 1; n++)
                              {
-                                 Global.Id = aa[m].ToString();
+                                 Global.Id = menus[m].ToString();
                                  Global.Type = "1";
                                  Global.Pages = n + 1;
-                                 Global.Allpages = xx + 1;
+                                 Global.Allpages = lastpage + 1;
                                  // The first page is named index and later pages index1, index2
                                  // and so on, so page n+1 is written as index n.
-                                 string ymm = (n == 0) ? "" : n.ToString();
+                                 string pagesuffix = (n == 0) ? "" : n.ToString();
 
-                                 result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "articleslist.html", "../html/" + aa[m].ToString() + "/", "index" + ymm));
+                                 result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "articleslist.html", "../html/" + menus[m].ToString() + "/", "index" + pagesuffix));
                              }
                        
                         }
@@ -139,37 +139,37 @@ namespace Torvania.Base.Sqlite
                 } 
                 else
                 {
-                        bb = mydb.Menu_Articles(aa[m].ToString());
-                        if (bb.Count < 1)
+                        articles = mydb.Menu_Articles(menus[m].ToString());
+                        if (articles.Count < 1)
                         {
-                            Global.Id = aa[m].ToString();
+                            Global.Id = menus[m].ToString();
                             Global.Type = "2";
                             Global.Pages = 1;
                             Global.Allpages = 1;
-                            result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "picarticleslist.html", "../html/" + aa[m].ToString() + "/", "index"));
+                            result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "picarticleslist.html", "../html/" + menus[m].ToString() + "/", "index"));
                         }
                         else
                         {
-                            int xx = (bb.Count - 1) / 40;
-                            if (xx <= 0)
+                            int lastpage = (articles.Count - 1) / 40;
+                            if (lastpage <= 0)
                             {
-                                Global.Id = aa[m].ToString();
+                                Global.Id = menus[m].ToString();
                                 Global.Type = "2";
                                 Global.Pages = 1;
                                 Global.Allpages = 1;
-                                result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "picarticleslist.html", "../html/" + aa[m].ToString() + "/", "index"));
+                                result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "picarticleslist.html", "../html/" + menus[m].ToString() + "/", "index"));
                             }
                             else
                             {
-                                for (int n = 0; n < xx + 1; n++)
+                                for (int n = 0; n < lastpage + 1; n++)
                                 {
-                                    Global.Id = aa[m].ToString();
+                                    Global.Id = menus[m].ToString();
                                     Global.Type = "2";
                                     Global.Pages = n + 1;
-                                    Global.Allpages = xx + 1;
-                                    string ymm = (n == 0) ? "" : n.ToString();
+                                    Global.Allpages = lastpage + 1;
+                                    string pagesuffix = (n == 0) ? "" : n.ToString();
 
-                                    result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "picarticleslist.html", "../html/" + aa[m].ToString() + "/", "index" + ymm));
+                                    result = StaticResult(result, Index_Static_Pro("../" + mydb.WebTemplatePath() + "picarticleslist.html", "../html/" + menus[m].ToString() + "/", "index" + pagesuffix));
                                 }
 
 

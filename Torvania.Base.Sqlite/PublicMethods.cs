@@ -58,9 +58,9 @@ namespace Torvania.Base.Sqlite
         }
         public string RndNum()
         {
-           string roedstr= "0,1,2,3,4,5,6,7,8,9,a,b,c,d,e,f,g,h,i";
-           string[] rodstr = roedstr.Split(',');
-           string newroedstr = "";
+           string rndchars= "0,1,2,3,4,5,6,7,8,9,a,b,c,d,e,f,g,h,i";
+           string[] rndchar = rndchars.Split(',');
+           string rndstr = "";
             
               for(int a =0;a<99999999;a++)
             {
@@ -72,13 +72,13 @@ namespace Torvania.Base.Sqlite
            for(int c = 1;c<6;c++)
            {
 
-               int si = rng.Next(rodstr.Length);
-               newroedstr += rodstr[si];
+               int index = rng.Next(rndchar.Length);
+               rndstr += rndchar[index];
            
 
            }
             // Five random characters followed by the current Unix seconds.
-            return newroedstr + GetUnixTime();  
+            return rndstr + GetUnixTime();  
         }
         /// <summary>
         /// 上传的文件后缀是否为图片

@@ -49,8 +49,8 @@ public partial class admin_ArticlesPicManage : System.Web.UI.Page
             {
                 GVArticles.Rows[i].Cells[3].Text = GVArticles.Rows[i].Cells[3].Text.Substring(0, 4) + "..";
             }
-            string Labels = mydbglabal.MenuName(GVArticles.Rows[i].Cells[4].Text);
-            GVArticles.Rows[i].Cells[4].Text = Labels.Length>=5 ? Labels.Substring(0,4)+".." : Labels ;
+            string menuname = mydbglabal.MenuName(GVArticles.Rows[i].Cells[4].Text);
+            GVArticles.Rows[i].Cells[4].Text = menuname.Length>=5 ? menuname.Substring(0,4)+".." : menuname ;
             CheckBox cb = (CheckBox)GVArticles.Rows[i].FindControl("CBox");
             cb.Checked =cb.Text == "0" ? false : true ;
             cb.Text = "";
@@ -61,8 +61,8 @@ public partial class admin_ArticlesPicManage : System.Web.UI.Page
 
     protected void ImageButton1_Click1(object sender, ImageClickEventArgs e)
     {
-        int RowName = ((GridViewRow)((ImageButton)sender).NamingContainer).RowIndex;
-        string id= GVArticles.Rows[RowName].Cells[0].Text;
+        int rowindex = ((GridViewRow)((ImageButton)sender).NamingContainer).RowIndex;
+        string id= GVArticles.Rows[rowindex].Cells[0].Text;
         if (!mydbglabal.ArticlesDel(id))
         {
             this.Page.RegisterStartupScript("", "<script>atcionno()</script>");
@@ -75,8 +75,8 @@ public partial class admin_ArticlesPicManage : System.Web.UI.Page
 
     protected void ImageButton2_Click(object sender, ImageClickEventArgs e)
     {
-        int RowName = ((GridViewRow)((ImageButton)sender).NamingContainer).RowIndex;
-        string id = GVArticles.Rows[RowName].Cells[0].Text;
+        int rowindex = ((GridViewRow)((ImageButton)sender).NamingContainer).RowIndex;
+        string id = GVArticles.Rows[rowindex].Cells[0].Text;
         Response.Redirect("ArticlesPicManageAlert.aspx?id=" + id, false);
         
 
@@ -94,9 +94,9 @@ public partial class admin_ArticlesPicManage : System.Web.UI.Page
     protected void CBox_CheckedChanged(object sender, EventArgs e)
     {
 
-        int RowName = ((GridViewRow)((CheckBox)sender).NamingContainer).RowIndex;
-        string id = GVArticles.Rows[RowName].Cells[0].Text;
-        CheckBox cb = (CheckBox)GVArticles.Rows[RowName].FindControl("Cbox");
+        int rowindex = ((GridViewRow)((CheckBox)sender).NamingContainer).RowIndex;
+        string id = GVArticles.Rows[rowindex].Cells[0].Text;
+        CheckBox cb = (CheckBox)GVArticles.Rows[rowindex].FindControl("Cbox");
         if (cb.Checked)
         {
             mydbglabal.ArticlesUpdateHotForId(id, true);

@@ -86,8 +86,8 @@ if(arr.Count<1)
 
         try
         {
-            string msg = Server.MapPath("../image/");
-            FileUpload1.PostedFile.SaveAs(msg + uploadfilename);
+            string path = Server.MapPath("../image/");
+            FileUpload1.PostedFile.SaveAs(path + uploadfilename);
             uploadfilename = "/image/" + uploadfilename;
         }
         catch

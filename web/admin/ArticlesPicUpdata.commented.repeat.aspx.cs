@@ -83,13 +83,13 @@ public partial class admin_ArticlesPicUpdata : System.Web.UI.Page
             string picadd = ""; //最后保存到数据库里的文件名
             //获取系统时间作为文件名
             int p = file.LastIndexOf(".");
-            string f1 = p < 0 ? "" : file.Substring(p);
-            if (!PublicMethods.IsImageExtension(f1))
+            string extension = p < 0 ? "" : file.Substring(p);
+            if (!PublicMethods.IsImageExtension(extension))
             {
                 this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");
                 return;
             }
-            picadd = "admin" + DateTime.Now.Ticks.ToString() + f1;
+            picadd = "admin" + DateTime.Now.Ticks.ToString() + extension;
 
             String path;
             try

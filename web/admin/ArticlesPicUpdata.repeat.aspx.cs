@@ -85,13 +85,13 @@ public partial class admin_ArticlesPicUpdata : System.Web.UI.Page
             string picname = FileUpload1.PostedFile.FileName;
             string saveName = "";
             int k = picname.LastIndexOf(".");
-            string ccnn = k >= 0 ? picname.Substring(k) : "";
-            if (!PublicMethods.IsImageExtension(ccnn))
+            string extension = k >= 0 ? picname.Substring(k) : "";
+            if (!PublicMethods.IsImageExtension(extension))
             {
                 this.Page.RegisterStartupScript("", "<script>" + "uploaderror()" + "</script>");
                 return;
             }
-            saveName = "admin" + DateTime.Now.Ticks + ccnn;
+            saveName = "admin" + DateTime.Now.Ticks + extension;
             string path;
             try
             {

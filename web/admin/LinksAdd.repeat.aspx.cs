@@ -38,7 +38,7 @@ public partial class admin_LinksAdd : System.Web.UI.Page
         else
         {
             string filepath = FileUpload1.PostedFile.FileName;
-            string staticuploadpath = "";
+            string uploadname = "";
             int number = filepath.LastIndexOf(".");
             string extion = number >= 0 ? filepath.Substring(number) : "";
             if (!PublicMethods.IsImageExtension(extion))
@@ -46,12 +46,12 @@ public partial class admin_LinksAdd : System.Web.UI.Page
                 this.RegisterStartupScript("", "<script>uploaderror()</script>");
                 return;
             }
-            staticuploadpath = "admin" + DateTime.Now.Ticks.ToString() + extion;
+            uploadname = "admin" + DateTime.Now.Ticks.ToString() + extion;
             string uploadpath;
             try
             {
                 uploadpath = Server.MapPath("../image/");
-                FileUpload1.PostedFile.SaveAs(uploadpath + staticuploadpath);
+                FileUpload1.PostedFile.SaveAs(uploadpath + uploadname);
             }
             catch
             {
@@ -60,7 +60,7 @@ public partial class admin_LinksAdd : System.Web.UI.Page
             }
             //存储图片路径
             if (mydb.LinksAdd(Txt_WebName.Text.Trim(), Txt_WebUrl.Text.Trim(), "../image/"
-                + staticuploadpath, "2"))
+                + uploadname, "2"))
             {
                 this.RegisterStartupScript("", "<script>lkinsaddsucess()</script>");
             }

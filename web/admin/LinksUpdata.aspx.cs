@@ -87,14 +87,14 @@ public partial class admin_LinksUpdata : System.Web.UI.Page
                 string picname = "";
 
                 int index = name.LastIndexOf(".");
-                string kzm = index >= 0 ? name.Substring(index) : "";//.gif
-                if (!PublicMethods.IsImageExtension(kzm))
+                string extension = index >= 0 ? name.Substring(index) : "";//.gif
+                if (!PublicMethods.IsImageExtension(extension))
                 {
                     Page.RegisterStartupScript("", "<script>uploaderror()</script>");
                     return;
                 }
                 string time = System.DateTime.Now.Ticks.ToString();
-                picname = "admin" + time + kzm;//新生成的名字
+                picname = "admin" + time + extension;//新生成的名字
                 string ServerPath;//路径
                 try
                 {

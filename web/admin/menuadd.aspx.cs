@@ -34,17 +34,17 @@ public partial class admin_menuadd : System.Web.UI.Page
         {
             kind = 4;
             
-            string tempstr = string.Empty;
+            string articleid = string.Empty;
             mydbglabal.ArticlesAdd(MenuName.Text.ToString(), mydbglabal.WebSiteName(), "", "本站原创", "", "", "1", kind.ToString(), "");//先新建一条空记录，方便取得地址
-            tempstr = mydbglabal.GetSqlStrSource("select max(id) from articles");//取得文章id
+            articleid = mydbglabal.GetSqlStrSource("select max(id) from articles");//取得文章id
 
-            if (mydbglabal.AddMenuDB(MenuName.Text.Trim(), kind.ToString(), "1", tempstr + ".html")==true)//目录名称，类型，可见，链接
+            if (mydbglabal.AddMenuDB(MenuName.Text.Trim(), kind.ToString(), "1", articleid + ".html")==true)//目录名称，类型，可见，链接
             {
                 Page.RegisterStartupScript("", "<script>menuaddsucessmsg()</script>");//添加菜单成功
             }
             else
             {
-                mydbglabal.ArticlesDel(tempstr);//删除为菜单新建的记录
+                mydbglabal.ArticlesDel(articleid);//删除为菜单新建的记录
                 Page.RegisterStartupScript("", "<script>atcionno()</script>");//菜单已经存在
             }
 

@@ -32,15 +32,15 @@ public partial class admin_menuadd : System.Web.UI.Page
         if (RdbXin.Checked)
         {
             type = 4;
-            string Mid = string.Empty;
+            string articleid = string.Empty;
             mydbglabal.ArticlesAdd(MenuName.Text.ToString(), mydbglabal.WebSiteName(), "", "本站原创", "", "", "1", type.ToString(), "");
-           Mid= mydbglabal.GetSqlStrSource("select max(id) from articles");
+           articleid= mydbglabal.GetSqlStrSource("select max(id) from articles");
          
-            if (mydbglabal.AddMenuDB(MenuName.Text.Trim(), type.ToString(), "1", Mid+".html"))
+            if (mydbglabal.AddMenuDB(MenuName.Text.Trim(), type.ToString(), "1", articleid+".html"))
                 this.Page.RegisterStartupScript("", "<script>menuaddsucessmsg()</script>");
             else
             {
-                mydbglabal.ArticlesDel(Mid);
+                mydbglabal.ArticlesDel(articleid);
                 this.Page.RegisterStartupScript("", "<script>atcionno()</script>");
             }
             return;
