@@ -228,7 +228,7 @@ namespace Torvania.Base.Sqlite
             #endregion
             pic = WebConfig_Select("picdan");
             string[] picArrya = pic.Split('|');
-            pic = string.Format("<a href=\"{0}\" target=\"_blank\" ><img src=\"{1}\" width=\"670\" height=\"80\" alt=\"首页推广图片\" style=\"margin-left:10px; margin-top:10px;\" /></a>",picArrya[1].ToString(),WebTemplatePath()+ picArrya[0].ToString());
+            pic = string.Format("<a href=\"{0}\" target=\"_blank\" ><img src=\"{1}\" width=\"670\" height=\"80\" alt=\"首页推广图片\" style=\"margin-left:10px; margin-top:10px;\" /></a>",picArrya[1],WebTemplatePath()+ picArrya[0]);
             return pic;
         }
         /// <summary>
@@ -243,14 +243,14 @@ namespace Torvania.Base.Sqlite
 
             string indexpic1 = WebConfig_Select("indexpic1");
             string[] picArrya = indexpic1.Split('|');
-            str.Append(string.Format("<a href=\"{0}\" title=\"网站首页动画图片\" target=\"_blank\"><img src=\"{1}\" width=\"660\" height=\"340\" alt=\"网站首页动画图片\"></a>",picArrya[1].ToString(), WebTemplatePath()+ picArrya[0].ToString()));
+            str.Append(string.Format("<a href=\"{0}\" title=\"网站首页动画图片\" target=\"_blank\"><img src=\"{1}\" width=\"660\" height=\"340\" alt=\"网站首页动画图片\"></a>",picArrya[1], WebTemplatePath()+ picArrya[0]));
 
 
             //输出第二张图片
 
             string indexpic2 = WebConfig_Select("indexpic2");
             string[] pic2Arrya = indexpic2.Split('|');
-            str.Append(string.Format("<a href=\"{0}\" title=\"网站首页动画图片\" target=\"_blank\"><img src=\"{1}\" width=\"660\" height=\"340\" alt=\"网站首页动画图片\"></a>", pic2Arrya[1].ToString(), WebTemplatePath() + pic2Arrya[0].ToString()));
+            str.Append(string.Format("<a href=\"{0}\" title=\"网站首页动画图片\" target=\"_blank\"><img src=\"{1}\" width=\"660\" height=\"340\" alt=\"网站首页动画图片\"></a>", pic2Arrya[1], WebTemplatePath() + pic2Arrya[0]));
 
 
 
@@ -258,27 +258,27 @@ namespace Torvania.Base.Sqlite
 
             string indexpic3 = WebConfig_Select("indexpic3");
             string[] pic3Arrya = indexpic3.Split('|');
-            str.Append(string.Format("<a href=\"{0}\" title=\"网站首页动画图片\" target=\"_blank\"><img src=\"{1}\" width=\"660\" height=\"340\" alt=\"网站首页动画图片\"></a>", pic3Arrya[1].ToString(), WebTemplatePath() + pic3Arrya[0].ToString()));
+            str.Append(string.Format("<a href=\"{0}\" title=\"网站首页动画图片\" target=\"_blank\"><img src=\"{1}\" width=\"660\" height=\"340\" alt=\"网站首页动画图片\"></a>", pic3Arrya[1], WebTemplatePath() + pic3Arrya[0]));
 
 
 
             //输出第四张图片
             string indexpic4 = WebConfig_Select("indexpic4");
             string[] pic4Arrya = indexpic4.Split('|');
-            str.Append(string.Format("<a href=\"{0}\" title=\"网站首页动画图片\" target=\"_blank\"><img src=\"{1}\" width=\"660\" height=\"340\" alt=\"网站首页动画图片\"></a>", pic4Arrya[1].ToString(), WebTemplatePath() + pic4Arrya[0].ToString()));
+            str.Append(string.Format("<a href=\"{0}\" title=\"网站首页动画图片\" target=\"_blank\"><img src=\"{1}\" width=\"660\" height=\"340\" alt=\"网站首页动画图片\"></a>", pic4Arrya[1], WebTemplatePath() + pic4Arrya[0]));
 
 
 
             //输出第五张 图片
             string indexpic5 = WebConfig_Select("indexpic5");
             string[] pic5Arrya = indexpic5.Split('|');
-            str.Append(string.Format("<a href=\"{0}\" title=\"网站首页动画图片\" target=\"_blank\"><img src=\"{1}\" width=\"660\" height=\"340\" alt=\"网站首页动画图片\"></a>", pic5Arrya[1].ToString(), WebTemplatePath() + pic5Arrya[0].ToString()));
+            str.Append(string.Format("<a href=\"{0}\" title=\"网站首页动画图片\" target=\"_blank\"><img src=\"{1}\" width=\"660\" height=\"340\" alt=\"网站首页动画图片\"></a>", pic5Arrya[1], WebTemplatePath() + pic5Arrya[0]));
 
 
             //输出第六张图片
             string indexpic6 = WebConfig_Select("indexpic6");
             string[] pic6Arrya = indexpic6.Split('|');
-            str.Append(string.Format("<a href=\"{0}\" title=\"网站首页动画图片\" target=\"_blank\"><img src=\"{1}\" width=\"660\" height=\"340\" alt=\"网站首页动画图片\"></a>", pic6Arrya[1].ToString(), WebTemplatePath() + pic6Arrya[0].ToString()));
+            str.Append(string.Format("<a href=\"{0}\" title=\"网站首页动画图片\" target=\"_blank\"><img src=\"{1}\" width=\"660\" height=\"340\" alt=\"网站首页动画图片\"></a>", pic6Arrya[1], WebTemplatePath() + pic6Arrya[0]));
 
 
             return str.ToString();

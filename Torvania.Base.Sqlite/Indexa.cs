@@ -70,7 +70,7 @@ namespace Torvania.Base.Sqlite
             }
             catch(Exception err)
             {
-                return err.Message.ToString();
+                return err.Message;
             }
         }
         /// <summary>

@@ -27,7 +27,7 @@ namespace Torvania.Base.Sqlite
             //去掉最后七位，得到秒数
             ticks = ticks.Substring(0, ticks.Length - 7);
 
-            return ticks.ToString();
+            return ticks;
         }
         /// <summary>
         /// PHP时间戳转系统时间
@@ -38,11 +38,10 @@ namespace Torvania.Base.Sqlite
         {
             try
             {
-                string RegDate = timestring;
                 DateTime dStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
                 // Appending seven zeros turns seconds into ticks, e.g. "1700" becomes 17000000000
                 // ticks, which is 1700 seconds.
-                long lTime = long.Parse(RegDate + "0000000");
+                long lTime = long.Parse(timestring + "0000000");
                 TimeSpan toNow = new TimeSpan(lTime);
                 DateTime date = dStart.Add(toNow).ToLocalTime();
 

@@ -37,7 +37,7 @@ public partial class admin_ArticlesAdd : System.Web.UI.Page
     }
     protected void Btn_SaveArticles_Click(object sender, EventArgs e)
     {
-        if (mydbglabal.ArticlesAdd(Txt_Title.Text.Trim(), Txt_Author.Text.Trim(), content1.Value.ToString(), Txt_Source.Text.Trim(), Txt_Keywords.Text.Trim(), "", DDLTop.SelectedValue.ToString(), "1",Txt_Description.Text.Trim()))
+        if (mydbglabal.ArticlesAdd(Txt_Title.Text.Trim(), Txt_Author.Text.Trim(), content1.Value, Txt_Source.Text.Trim(), Txt_Keywords.Text.Trim(), "", DDLTop.SelectedValue, "1",Txt_Description.Text.Trim()))
         {
             this.Page.RegisterStartupScript("", "<script>articlesAddSucess()</script>");
         }

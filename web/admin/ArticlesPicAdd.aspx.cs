@@ -88,7 +88,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
                 {
                     throw new HttpException(400, "Unsupported picture type.");
                 }
-                FilePath1 = Server.MapPath(("../image/"));
+                FilePath1 = Server.MapPath("../image/");
                 FileUpload1.PostedFile.SaveAs(FilePath1 + PicFileName);
                 PicFileName = "/image/" + PicFileName;
             }
@@ -104,8 +104,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
         }
         //-----------------------------------------图片上传
 
-        bool x = mydbglabal.ArticlesAdd(Txt_Title.Text.Trim(), Txt_Author.Text.Trim(), content1.Value.ToString(), Txt_Source.Text.Trim(), Txt_Keywords.Text.Trim(), PicFileName, DDLTop.SelectedValue.ToString(), "2", Txt_Description.Text.Trim());
-        if  (x)
+        if (mydbglabal.ArticlesAdd(Txt_Title.Text.Trim(), Txt_Author.Text.Trim(), content1.Value, Txt_Source.Text.Trim(), Txt_Keywords.Text.Trim(), PicFileName, DDLTop.SelectedValue, "2", Txt_Description.Text.Trim()))
         {
             this.Page.RegisterStartupScript("", "<script>articlespicAddSucess()</script>");//添加成功！
 
@@ -131,7 +130,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
                 {
                     throw new HttpException(400, "Unsupported picture type.");
                 }
-                FilePath1 = Server.MapPath(("../image/"));
+                FilePath1 = Server.MapPath("../image/");
                 FileUpload1.PostedFile.SaveAs(FilePath1 + PicFileName);
                 PicFileName = "/image/" + PicFileName;
             }
@@ -161,7 +160,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
                 {
                     throw new HttpException(400, "Unsupported picture type.");
                 }
-                FileFullPath2 = Server.MapPath(("../image/"));
+                FileFullPath2 = Server.MapPath("../image/");
                 FileUpload2.PostedFile.SaveAs(FileFullPath2 + PicFileName2);
                 PicFileName2 = "/image/" + PicFileName2;
             }
@@ -191,7 +190,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
                 {
                     throw new HttpException(400, "Unsupported picture type.");
                 }
-                FileFullPath3 = Server.MapPath(("../image/"));
+                FileFullPath3 = Server.MapPath("../image/");
                 FileUpload3.PostedFile.SaveAs(FileFullPath3 + PicFileName3);
                 PicFileName3 = "/image/" + PicFileName3;
             }
@@ -221,7 +220,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
                 {
                     throw new HttpException(400, "Unsupported picture type.");
                 }
-                FileFullPath4 = Server.MapPath(("../image/"));
+                FileFullPath4 = Server.MapPath("../image/");
                 FileUpload4.PostedFile.SaveAs(FileFullPath4 + PicFileName4);
                 PicFileName4 = "/image/" + PicFileName4;
             }
@@ -251,7 +250,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
                 {
                     throw new HttpException(400, "Unsupported picture type.");
                 }
-                FileFullPath5 = Server.MapPath(("../image/"));
+                FileFullPath5 = Server.MapPath("../image/");
                 FileUpload5.PostedFile.SaveAs(FileFullPath5 + PicFileName5);
                 PicFileName5 = "/image/" + PicFileName5;
             }
@@ -281,7 +280,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
                 {
                     throw new HttpException(400, "Unsupported picture type.");
                 }
-                FileFullPath6 = Server.MapPath(("../image/"));
+                FileFullPath6 = Server.MapPath("../image/");
                 FileUpload6.PostedFile.SaveAs(FileFullPath6 + PicFileName6);
                 PicFileName6 = "/image/" + PicFileName6;
             }
@@ -311,7 +310,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
                 {
                     throw new HttpException(400, "Unsupported picture type.");
                 }
-                FileFullPath7 = Server.MapPath(("../image/"));
+                FileFullPath7 = Server.MapPath("../image/");
                 FileUpload7.PostedFile.SaveAs(FileFullPath7 + PicFileName7);
                 PicFileName7 = "/image/" + PicFileName7;
             }
@@ -327,8 +326,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
         }
         //---------------------------------图片7 ---图片上传
 
-        bool x = mydbglabal.ArticlesAdd(Txt_Title.Text.Trim(), Txt_Author.Text.Trim(), content1.Value.ToString(), Txt_Source.Text.Trim(), Txt_Keywords.Text.Trim(), PicFileName, DDLTop.SelectedValue.ToString(), "5", Txt_Description.Text.Trim(), Txt_SendUrl.Text.Trim(), Txt_Price.Text.Trim(), PicFileName2, PicFileName3, PicFileName4, PicFileName5, PicFileName6, PicFileName7);
-        if (x)
+        if (mydbglabal.ArticlesAdd(Txt_Title.Text.Trim(), Txt_Author.Text.Trim(), content1.Value, Txt_Source.Text.Trim(), Txt_Keywords.Text.Trim(), PicFileName, DDLTop.SelectedValue, "5", Txt_Description.Text.Trim(), Txt_SendUrl.Text.Trim(), Txt_Price.Text.Trim(), PicFileName2, PicFileName3, PicFileName4, PicFileName5, PicFileName6, PicFileName7))
         {
             this.Page.RegisterStartupScript("", "<script>articlespicAddSucess()</script>");//添加成功！
 

@@ -67,7 +67,7 @@ public partial class admin_ArticlesPicAdd : System.Web.UI.Page
         {
             realName = "";
         }
-        if (mydbglabal.ArticlesAdd(Txt_Title.Text.Trim(), Txt_Author.Text.Trim(), content1.Value.ToString(), Txt_Source.Text.Trim(), Txt_Keywords.Text.Trim(), realName, DDLTop.SelectedValue.ToString(), "2", Txt_Description.Text.Trim()))
+        if (mydbglabal.ArticlesAdd(Txt_Title.Text.Trim(), Txt_Author.Text.Trim(), content1.Value, Txt_Source.Text.Trim(), Txt_Keywords.Text.Trim(), realName, DDLTop.SelectedValue, "2", Txt_Description.Text.Trim()))
         {
             this.Page.RegisterStartupScript("", "<script>articlespicAddSucess()</script>");
         }

@@ -17,13 +17,13 @@ public partial class admin_ArticlesPicManageAlert : System.Web.UI.Page
             return;
         }
      
-        if (myglabal.ArticlesType(Request["id"].ToString()) == "5")
+        if (myglabal.ArticlesType(Request["id"]) == "5")
         {
-            Server.Transfer("ArticlesPicUpdataProduct.aspx?id=" + Request["id"].ToString());
+            Server.Transfer("ArticlesPicUpdataProduct.aspx?id=" + Request["id"]);
             return;
         }
 
-        Server.Transfer("ArticlesPicUpdata.aspx?id=" + Request["id"].ToString());
+        Server.Transfer("ArticlesPicUpdata.aspx?id=" + Request["id"]);
 
 
     }

@@ -113,7 +113,7 @@ public partial class admin_ArticlesPicUpdata : System.Web.UI.Page
 
     private void ArticlesPicAdd(string handpic)
     {
-        if(DDLTop.SelectedValue.ToString()=="0")
+        if(DDLTop.SelectedValue=="0")
         {
             if (mydbglabal.Articles_Updata(handpic, Txt_Keywords.Text.Trim(), Txt_Source.Text.Trim(), menuid, content1.Value, Txt_Author.Text.Trim(), Txt_Title.Text.Trim(), id, Txt_Description.Text.Trim()))
             {
@@ -128,7 +128,7 @@ public partial class admin_ArticlesPicUpdata : System.Web.UI.Page
             }
         }
         
-            if (mydbglabal.Articles_Updata(handpic, Txt_Keywords.Text.Trim(), Txt_Source.Text.Trim(),DDLTop.SelectedValue.ToString(), content1.Value, Txt_Author.Text.Trim(), Txt_Title.Text.Trim(), id, Txt_Description.Text.Trim()))
+            if (mydbglabal.Articles_Updata(handpic, Txt_Keywords.Text.Trim(), Txt_Source.Text.Trim(),DDLTop.SelectedValue, content1.Value, Txt_Author.Text.Trim(), Txt_Title.Text.Trim(), id, Txt_Description.Text.Trim()))
             {
                 pageload();
                 this.Page.RegisterStartupScript("", "<script>atcionok()</script>");

@@ -88,7 +88,7 @@ public partial class admin_ArticlesPicUpdata : System.Web.UI.Page
             string extension = k >= 0 ? picname.Substring(k) : "";
             if (!PublicMethods.IsImageExtension(extension))
             {
-                this.Page.RegisterStartupScript("", "<script>" + "uploaderror()" + "</script>");
+                this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");
                 return;
             }
             saveName = "admin" + DateTime.Now.Ticks + extension;
@@ -101,7 +101,7 @@ public partial class admin_ArticlesPicUpdata : System.Web.UI.Page
             }
             catch
             {
-                this.Page.RegisterStartupScript("", "<script>" + "uploaderror()" + "</script>");
+                this.Page.RegisterStartupScript("", "<script>uploaderror()</script>");
                 return;
             }
 
@@ -114,30 +114,30 @@ public partial class admin_ArticlesPicUpdata : System.Web.UI.Page
     private void ArticlesPicAdd(string handpic)
     {
 
-        if (DDLTop.SelectedValue.ToString() == "0")
+        if (DDLTop.SelectedValue == "0")
         {
             if (mydbglabal.Articles_Updata(handpic, Txt_Keywords.Text.Trim(), Txt_Source.Text.Trim(), menuid, content1.Value, Txt_Author.Text.Trim(), Txt_Title.Text.Trim(), id, Txt_Description.Text.Trim()))
             {
                 pageload();
-                this.Page.RegisterStartupScript("", "<script>" + "atcionok()" + "</script>");
+                this.Page.RegisterStartupScript("", "<script>atcionok()</script>");
 
             }
             else
             {
-                this.Page.RegisterStartupScript("", "<script>" + " atcionno()" + "</script>");
+                this.Page.RegisterStartupScript("", "<script> atcionno()</script>");
 
             }
         }
         else
         {
-            if (mydbglabal.Articles_Updata(handpic, Txt_Keywords.Text.Trim(), Txt_Source.Text.Trim(), DDLTop.SelectedValue.ToString(), content1.Value, Txt_Author.Text.Trim(), Txt_Title.Text.Trim(), id, Txt_Description.Text.Trim()))
+            if (mydbglabal.Articles_Updata(handpic, Txt_Keywords.Text.Trim(), Txt_Source.Text.Trim(), DDLTop.SelectedValue, content1.Value, Txt_Author.Text.Trim(), Txt_Title.Text.Trim(), id, Txt_Description.Text.Trim()))
             {
                 pageload();
-                this.Page.RegisterStartupScript("", "<script>" + "atcionok()" + "</script>");
+                this.Page.RegisterStartupScript("", "<script>atcionok()</script>");
             }
             else
             {
-                this.Page.RegisterStartupScript("", "<script>" + " atcionno()" + "</script>");
+                this.Page.RegisterStartupScript("", "<script> atcionno()</script>");
 
             }
         }

@@ -52,8 +52,7 @@ public partial class admin_ArticlesUpdata : System.Web.UI.Page
             return;
         }
         id = Request["id"];
-        ArrayList arrly = new ArrayList();
-        arrly = mydbglabal.Articles_ID(Request["id"]);
+        ArrayList arrly = mydbglabal.Articles_ID(Request["id"]);
         if (arrly.Count < 1)
         {
             return;
@@ -74,7 +73,7 @@ public partial class admin_ArticlesUpdata : System.Web.UI.Page
     #region 保存文章
     protected void Btn_SaveArticles_Click(object sender, EventArgs e)
     {
-        if (DDLTop.SelectedValue.ToString() == "0")
+        if (DDLTop.SelectedValue == "0")
         {
             if (mydbglabal.Articles_Updata(handpic, Txt_Keywords.Text.Trim(),
                 Txt_Source.Text.Trim(), menuid, this.content1.Value,
@@ -91,7 +90,7 @@ public partial class admin_ArticlesUpdata : System.Web.UI.Page
         else
         {
             if (mydbglabal.Articles_Updata(handpic, Txt_Keywords.Text.Trim(), Txt_Source.Text.Trim(),
-                DDLTop.SelectedValue.ToString(), this.content1.Value, Txt_Author.Text.Trim(), Txt_Title.Text.Trim(),
+                DDLTop.SelectedValue, this.content1.Value, Txt_Author.Text.Trim(), Txt_Title.Text.Trim(),
                 id, Txt_Description.Text.Trim()))
             {
                 pageload();

@@ -46,7 +46,7 @@ public partial class admin_LinksManage : System.Web.UI.Page
             {
                 GVLinks.Rows[i].Cells[2].Text = GVLinks.Rows[i].Cells[2].Text.Substring(0, 29) + "..";
             }
-            GVLinks.Rows[i].Cells[3].Text = GVLinks.Rows[i].Cells[3].Text.ToString() == "1" ? "无图" : "有图";
+            GVLinks.Rows[i].Cells[3].Text = GVLinks.Rows[i].Cells[3].Text == "1" ? "无图" : "有图";
         }
     }
 

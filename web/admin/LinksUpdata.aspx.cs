@@ -36,9 +36,8 @@ public partial class admin_LinksUpdata : System.Web.UI.Page
         }
         else
         {
-            string id = Request["id"].ToString();
-            ArrayList arr=new ArrayList ();
-             arr = mydb.LinksDataForID(id);
+            string id = Request["id"];
+            ArrayList arr = mydb.LinksDataForID(id);
             if (arr.Count <= 1)
             {
                 Page.RegisterStartupScript("", "<script>datantwo()</script>");
@@ -123,7 +122,7 @@ public partial class admin_LinksUpdata : System.Web.UI.Page
         {
             
             //更新数据库,路径是传来的值
-            if (mydb.LinkUpdata(Request["id"].ToString(), Txt_WebName.Text.Trim(), Txt_WebUrl.Text.Trim(), Image1.ImageUrl.ToString(), type))
+            if (mydb.LinkUpdata(Request["id"].ToString(), Txt_WebName.Text.Trim(), Txt_WebUrl.Text.Trim(), Image1.ImageUrl, type))
             {
                 Page.RegisterStartupScript("", "<script>linksupdatasucess()</script>");
             }

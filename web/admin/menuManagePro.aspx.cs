@@ -24,7 +24,7 @@ public partial class admin_menuManagePro : System.Web.UI.Page
     {
         if (Request["methods"] != null)
         {
-            string Methods = Request["methods"].ToString();
+            string Methods = Request["methods"];
             string MenuId = Request["menuid"].ToString();
             switch (Methods)
             {

@@ -33,10 +33,8 @@ public partial class admin_menuadd : System.Web.UI.Page
         if (RdbXin.Checked)
         {
             kind = 4;
-            
-            string articleid = string.Empty;
-            mydbglabal.ArticlesAdd(MenuName.Text.ToString(), mydbglabal.WebSiteName(), "", "本站原创", "", "", "1", kind.ToString(), "");//先新建一条空记录，方便取得地址
-            articleid = mydbglabal.GetSqlStrSource("select max(id) from articles");//取得文章id
+            mydbglabal.ArticlesAdd(MenuName.Text, mydbglabal.WebSiteName(), "", "本站原创", "", "", "1", kind.ToString(), "");//先新建一条空记录，方便取得地址
+            string articleid = mydbglabal.GetSqlStrSource("select max(id) from articles");//取得文章id
 
             if (mydbglabal.AddMenuDB(MenuName.Text.Trim(), kind.ToString(), "1", articleid + ".html")==true)//目录名称，类型，可见，链接
             {

@@ -32,9 +32,8 @@ public partial class admin_menuadd : System.Web.UI.Page
         if (RdbXin.Checked)
         {
             type = 4;
-            string articleid = string.Empty;
-            mydbglabal.ArticlesAdd(MenuName.Text.ToString(), mydbglabal.WebSiteName(), "", "本站原创", "", "", "1", type.ToString(), "");
-           articleid= mydbglabal.GetSqlStrSource("select max(id) from articles");
+            mydbglabal.ArticlesAdd(MenuName.Text, mydbglabal.WebSiteName(), "", "本站原创", "", "", "1", type.ToString(), "");
+           string articleid= mydbglabal.GetSqlStrSource("select max(id) from articles");
          
             if (mydbglabal.AddMenuDB(MenuName.Text.Trim(), type.ToString(), "1", articleid+".html"))
                 this.Page.RegisterStartupScript("", "<script>menuaddsucessmsg()</script>");
