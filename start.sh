@@ -34,6 +34,8 @@ http {
     listen 127.0.0.1:$port;
     root $site;
     index index.html;
+    # the pages' classes sit beside them in admin/ and are compiled into Bin, not served
+    location ~ \.cs\$ { return 404; }
     location ~ \.aspx(/|$) {
       fastcgi_split_path_info ^(.+\.aspx)(/.*)\$;
       include /etc/nginx/fastcgi_params;
